@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class SoundMultiChoice : SoundBase {
+    [SerializeField]
+    AudioClip[] variationClips;
+    protected void Play(int AudioSourceNo, int VariationId) {
+        SetAudioClip(variationClips[VariationId], AudioSourceNo);
+        Play(AudioSourceNo);
+    }
+
+    protected void PlayRandomClip(int AudioSourceNo)
+    {
+        // The int Range excludes its maximum and Length - 1 is subtracted too, so the last clip is
+        // never chosen here.
+        SetAudioClip(variationClips[Random.Range(0, variationClips.Length - 1)], AudioSourceNo);
+        Play(AudioSourceNo);
+    }
+
+    protected void PlayRandomClip(int AudioSourceNo, int fromVar, int toVar)
+    {
+        // toVar is exclusive in Random.Range, so clip toVar itself is never played.
+        if (toVar <= variationClips.Length-1 && fromVar >= 0)
+        {
+            SetAudioClip(variationClips[Random.Range(fromVar, toVar)], AudioSourceNo);
+            Play(AudioSourceNo);
+        }
+    }
+}

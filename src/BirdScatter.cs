@@ -77,7 +77,7 @@ public class BirdScatter : SoundMultiChoice {
 
     private void OnTriggerEnter2D(Collider2D c) {
         if (c.tag == "Player") {
-            if (PlayerInfo._PI.GetState() == PlayerInfo.States.Normal) {
+            if (PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
                 // The collider is turned off at once so the same bird cannot ask to fly twice.
                 col.enabled = false;
                 myBirdGroup.OneBirdWillFly(this);

@@ -88,7 +88,7 @@ public class BuddaStatues : VacButton {
         LoadFromSaveTurnOnBuddaLift(buddaEndColor);
     }
     protected override void OnTriggerEnter2DExtra(Collider2D c) {
-        if (PlayerInfo._PI.GetState() != PlayerInfo.States.CarryWind)
+        if (PlayerInfo._PI.GetState() != PlayerInfo.playerStates.Normal)
             return;
         if (currentState == statueStates.Awaiting)
         {
@@ -104,7 +104,7 @@ public class BuddaStatues : VacButton {
 
     protected override void Activateable() {
         if (!buddaLock) {
-            if (PlayerInfo._PI.GetState() != PlayerInfo.States.CarryWind)
+            if (PlayerInfo._PI.GetState() != PlayerInfo.playerStates.Normal)
                 return;
             if (currentState == statueStates.Awaiting) {
                 ActivateStatue();

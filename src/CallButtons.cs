@@ -16,7 +16,7 @@ public class CallButtons : OnTriggerSoundbase {
     private Transform textBoxPos;
 
     protected override void OnTriggerEnter2DExtra(Collider2D c) {
-        if (PlayerInfo._PI.GetState() == PlayerInfo.States.Normal) {
+        if (PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
             // CallLiftDown reacts only to idleUp and CallLiftUp only to idleDown; other lift
             // states are ignored.
             switch (LiftButton) {
@@ -52,7 +52,7 @@ public class CallButtons : OnTriggerSoundbase {
     protected override void OnTriggerExit2DExtra(Collider2D c) {
         // The prompt is hidden only in the same states that showed it, which keeps enter and exit
         // balanced.
-        if (PlayerInfo._PI.GetState() == PlayerInfo.States.Normal) {
+        if (PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
             switch (LiftButton) {
                 case buttons.CallLiftDown:
                     switch (lc.GetState()) {
@@ -84,7 +84,7 @@ public class CallButtons : OnTriggerSoundbase {
     /// The lift is called once, and the prompt fades and the sound stops at the same time.
     /// </summary>
     protected override void Activateable() {
-        if (PlayerInfo._PI.GetState() == PlayerInfo.States.Normal) {
+        if (PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
             switch (LiftButton) {
                 case buttons.CallLiftDown:
                     switch (lc.GetState()) {

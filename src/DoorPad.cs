@@ -22,10 +22,10 @@ public class DoorPad : OnTriggerSoundbase {
     private bool bInsideShack;
     protected override void Activateable() {
         base.Activateable();
-        // Both branches require a closed menu, no active delay and the CarryWind state. The first
+        // Both branches require a closed menu, no active delay and the Normal state. The first
         // sets bInsideShack and starts a 1.3 s delay, so the second branch is skipped in the same
         // call.
-        if (CanvasInventory._CVI.GetMenuState() == CanvasInventory.MenuStates.MenuDeactivated && !PlayerInfo._PI.IsDelayed() && !bInsideShack && PlayerInfo._PI.GetState() == PlayerInfo.States.CarryWind) {
+        if (CanvasInventory._CVI.GetMenuState() == CanvasInventory.MenuStates.MenuDeactivated && !PlayerInfo._PI.IsDelayed() && !bInsideShack && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
             bInsideShack = true;
             rbPhysics._rb.SetJump(false);
             SnapShotManager._snap.Outside = false;
@@ -38,7 +38,7 @@ public class DoorPad : OnTriggerSoundbase {
             SnowEffects._Snow.SetSnowTrigger(false);
         }
 
-        if (CanvasInventory._CVI.GetMenuState() == CanvasInventory.MenuStates.MenuDeactivated && !PlayerInfo._PI.IsDelayed() && bInsideShack && PlayerInfo._PI.GetState() == PlayerInfo.States.CarryWind) {
+        if (CanvasInventory._CVI.GetMenuState() == CanvasInventory.MenuStates.MenuDeactivated && !PlayerInfo._PI.IsDelayed() && bInsideShack && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
             rbPhysics._rb.SetJump(false);
             SnapShotManager._snap.Outside = true;
             SnapShotManager._snap.Trans(SnapShotManager.SnapShotNames.Outside_Reading_Text_Box, 2f);

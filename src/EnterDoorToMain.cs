@@ -20,9 +20,9 @@ public class EnterDoorToMain : OnTriggerSoundbase {
     }//OnTriggerExit2DExtra
 
     protected override void Activateable() {
-        // Activation only works while the pause menu state is Menu; in any other state the call
+        // Activation only works while the game is Running; in any other state the call
         // does nothing.
-        if (PauseMenu._PM.GetGameState() == PauseMenu.StateGame.Menu) {
+        if (PauseMenu._PM.GetGameState() == PauseMenu.GameStates.Running) {
             base.Activateable();
 
             // Input is marked for destruction and jumping stopped first, so the player cannot act

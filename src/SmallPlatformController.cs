@@ -27,7 +27,7 @@ public class SmallPlatformController : OnTriggerSoundbase {
         // The lift only starts with the inventory menu closed and the player in the Normal state,
         // so it cannot start from a menu or mid-action.
         if (CanvasInventory._CVI.GetMenuState() == CanvasInventory.MenuStates.MenuDeactivated) {
-            if (PlayerInfo._PI.GetState() == PlayerInfo.States.Normal) {
+            if (PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
                 ActivatePlatforms();
             }
         }

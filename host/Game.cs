@@ -1,0 +1,133 @@
+// One world of the game: a fresh engine, the scenes registered in build order, MainMenu loaded.
+// Command() sends what the scene's buttons, touches and keys would send.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Game
+{
+    static readonly List<(string label, Func<bool> available, Action act)> clicks = new List<(string, Func<bool>, Action)>();
+    static Dictionary<FieldInfo, object> statics;
+
+    public bool Over { get; private set; }
+
+    public Game(string dataDir)
+    {
+        FreshStatics();
+        clicks.Clear();
+        Engine.Reset();
+        Directory.CreateDirectory(dataDir);
+        Application.persistentDataPath = dataDir;
+        Scenes.Register();
+        Engine.Start(0);
+    }
+
+    /// The game keeps static state (singletons, events, the save arrays): each world starts from
+    /// the values the types had when first loaded.
+    static void FreshStatics()
+    {
+        bool first = statics == null;
+        if (first) statics = new Dictionary<FieldInfo, object>();
+        if (first)
+            foreach (Type t in typeof(PlayerInfo).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) statics[f] = f.GetValue(null);
+            }
+        foreach (KeyValuePair<FieldInfo, object> p in statics)
+            p.Key.SetValue(null, p.Value is Array a ? a.Clone() : p.Value);
+    }
+
+    /// A button, item or label the scene wires to a handler; the last one registered that is
+    /// available (on an active object, interactable) takes the click.
+    public static void Click(string label, Component owner, Action act)
+    {
+        clicks.Add((label, () => owner != null && owner.gameObject.activeInHierarchy && (!(owner is Selectable s) || s.interactable), act));
+    }
+
+    public string Command(string line)
+    {
+        int sp = line.IndexOf(' ');
+        string verb = sp < 0 ? line : line.Substring(0, sp), arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
+        PlayerInputs pi = PlayerInputs._PI;
+        switch (verb)
+        {
+            case "": return null;
+            case "click":
+                for (int i = clicks.Count - 1; i >= 0; i--)
+                    if (string.Equals(clicks[i].label, arg, StringComparison.OrdinalIgnoreCase) && clicks[i].available()) { clicks[i].act(); return null; }
+                return "no button '" + arg + "' here";
+            case "hold":
+            case "release":
+                if (pi == null) return "no controls here";
+                bool hold = verb == "hold";
+                switch (arg)
+                {
+                    case "left": if (hold) pi.Left(); else pi.WalkReleaseL(); break;
+                    case "right": if (hold) pi.Right(); else pi.WalkReleaseR(); break;
+                    case "up": if (hold) pi.Up(); else pi.WalkReleaseU(); break;
+                    case "down": if (hold) pi.Down(); else pi.WalkReleaseD(); break;
+                    default: return "hold/release left, right, up or down";
+                }
+                return null;
+            case "jump": if (pi == null) return "no controls here"; pi.Jump(); pi.JumpRelease(); return null;
+            case "enter": if (pi == null) return "no controls here"; pi.Enter(); return null;
+            case "menu": if (pi == null) return "no controls here"; pi.Menu(); return null;
+            case "tap":
+                Input.AddTouch(new Vector2(Screen.width / 2f, Screen.height / 2f), TouchPhase.Began);
+                Engine.Step();
+                Input.AddTouch(new Vector2(Screen.width / 2f, Screen.height / 2f), TouchPhase.Ended);
+                Engine.Step();
+                return Check();
+            case "key":
+                KeyCode key;
+                if (arg.Equals("any", StringComparison.OrdinalIgnoreCase)) key = KeyCode.Space;
+                else if (!Enum.TryParse(arg, true, out key)) return "no key '" + arg + "'";
+                Input.PressKey(key);
+                Engine.Step();
+                return Check();
+            case "gui":
+                GUI.Press(arg);
+                Engine.Step();
+                return Check();
+            case "wait":
+                float s;
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) return "wait SECONDS";
+                for (int i = 0, n = (int)Math.Ceiling(s * 60f - 1e-4); i < n && !Check0(); i++) Engine.Step();
+                return Check() ?? Status();
+            case "state": return Status();
+            case "quit": Over = true; return null;
+            default: return "unknown command '" + verb + "'";
+        }
+    }
+
+    bool Check0() { return Application.QuitRequested; }
+    string Check() { if (Application.QuitRequested) { Over = true; return "quit"; } return null; }
+
+    public string Status()
+    {
+        if (Application.QuitRequested) Over = true;
+        var inv = CultureInfo.InvariantCulture;
+        PlayerInfo p = PlayerInfo._PI;
+        string player = p != null ? string.Format(inv, "{0:0.00},{1:0.00}", p.transform.position.x, p.transform.position.y) : "-";
+        string state = p != null ? p.GetState().ToString() : "-";
+        return "scene=" + SceneManager.GetActiveScene().name + " player=" + player + " state=" + state + " prompt=" + Prompt()
+            + " timeScale=" + Time.timeScale.ToString(inv);
+    }
+
+    static string Prompt()
+    {
+        EnterCanvas ec = EnterCanvas._EC;
+        if (ec == null || !ec.gameObject.activeInHierarchy) return "-";
+        Text t = Build.Get<Text>(ec, "enter");
+        return t != null && t.color.a > 0f && !string.IsNullOrEmpty(t.text) ? t.text.Replace(' ', '_') : "-";
+    }
+}

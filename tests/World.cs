@@ -1,0 +1,36 @@
+// A fresh world for one test: its own data folder, the host's scenes, the host's commands.
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class World
+{
+    public readonly string Data;
+    public readonly Game Game;
+
+    public World(string data = null)
+    {
+        Data = data ?? Path.Combine(Path.GetTempPath(), "platformer-tests", Guid.NewGuid().ToString("N"));
+        Game = new Game(Data);
+    }
+
+    /// Runs the commands in order; returns the last one's output.
+    public string Do(params string[] commands)
+    {
+        string output = null;
+        foreach (string c in commands) output = Game.Command(c);
+        return output;
+    }
+
+    public string State { get { return Game.Status(); } }
+
+    /// One key of a status line, e.g. Value(w.State, "scene").
+    public static string Value(string status, string key)
+    {
+        foreach (string part in status.Split(' '))
+            if (part.StartsWith(key + "=")) return part.Substring(key.Length + 1);
+        return null;
+    }
+}

@@ -10,6 +10,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
+[assembly: InternalsVisibleTo("Tests")]
+
 public class Game
 {
     static readonly List<(string label, Func<bool> available, Action act)> clicks = new List<(string, Func<bool>, Action)>();
@@ -69,6 +71,7 @@ public class Game
             case "release":
                 if (pi == null) return "no controls here";
                 bool hold = verb == "hold";
+                if (hold && !Shown(pi, arg)) return "the " + arg + " button is hidden";
                 switch (arg)
                 {
                     case "left": if (hold) pi.Left(); else pi.WalkReleaseL(); break;
@@ -78,9 +81,15 @@ public class Game
                     default: return "hold/release left, right, up or down";
                 }
                 return null;
-            case "jump": if (pi == null) return "no controls here"; pi.Jump(); pi.JumpRelease(); return null;
-            case "enter": if (pi == null) return "no controls here"; pi.Enter(); return null;
-            case "menu": if (pi == null) return "no controls here"; pi.Menu(); return null;
+            case "jump":
+            case "enter":
+            case "menu":
+                if (pi == null) return "no controls here";
+                if (!Shown(pi, verb)) return "the " + verb + " button is hidden";
+                if (verb == "jump") { pi.Jump(); pi.JumpRelease(); }
+                else if (verb == "enter") pi.Enter();
+                else pi.Menu();
+                return null;
             case "tap":
                 Input.AddTouch(new Vector2(Screen.width / 2f, Screen.height / 2f), TouchPhase.Began);
                 Engine.Step();
@@ -107,6 +116,14 @@ public class Game
             case "quit": Over = true; return null;
             default: return "unknown command '" + verb + "'";
         }
+    }
+
+    /// The on-screen button of that name (Left, Right, Jump, Enter, Menu ...) takes a press only while it shows.
+    static bool Shown(PlayerInputs pi, string name)
+    {
+        foreach (GameObject b in Build.Get<GameObject[]>(pi, "buttons") ?? new GameObject[0])
+            if (b != null && string.Equals(b.name, name, StringComparison.OrdinalIgnoreCase)) return b.activeInHierarchy;
+        return true;
     }
 
     bool Check0() { return Application.QuitRequested; }

@@ -12,6 +12,7 @@ public class MainMenuSelections : MainMenuMouse
 
         if (qItem == MainMenuControls.QuestionItems.Null)
         {
+            MainMenuControls._PM.Select(sItem);
             MainMenuControls._PM.SelectClick();
         }
             

@@ -98,10 +98,10 @@ namespace UnityEngine
         // True in the frame the host pressed this label; a press is taken by the first button showing it.
         public static bool Button(Rect position, string text)
         {
-            return pressNow.Remove(text);
+            return pressNow.Remove(text.Replace('\n', ' '));
         }
 
-        // Host-facing (not in the engine): press the button with exactly this label next frame.
+        // Host-facing (not in the engine): press the button with this label next frame (a line break in it reads as a space).
         public static void Press(string label) { pressNext.Add(label); }
 
         internal static void BeginFrame()

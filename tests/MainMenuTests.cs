@@ -1,0 +1,92 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class MainMenuTests
+{
+    static string SaveFile(World w) { return w.Data + "/Mandagon.DAT"; }
+
+    [Fact]
+    public void NewGameWithoutSaveFadesIntoTheIntro()
+    {
+        var w = new World();
+        w.Do("click New Game", "wait 1");
+        Assert.Equal("MainMenu", World.Value(w.State, "scene"));
+        w.Do("wait 1.2");
+        Assert.Equal("introLevel", World.Value(w.State, "scene"));
+    }
+
+    [Fact]
+    public void NewGameOverASaveAsksFirst()
+    {
+        var w = new World();
+        SaveLoad.SaveToDisk(); // the game's own save, then a new run in the same folder
+        w = new World(w.Data);
+        Assert.Null(w.Do("click New Game", "click No"));
+        Assert.Equal("no button 'No' here", w.Do("click No"));
+        w.Do("click New Game", "click Yes", "wait 2.2");
+        Assert.False(File.Exists(SaveFile(w)));
+        Assert.Equal("introLevel", World.Value(w.State, "scene"));
+    }
+
+    [Fact]
+    public void ContinueResumesMainLevelAtTheSavedPosition()
+    {
+        var first = new World();
+        SceneManager.LoadScene("MainLevel"); // as the menu's fade does
+        first.Do("wait 0.5");
+        Transform p = PlayerInfo._PI.transform;
+        p.position = new Vector3(6f, p.position.y, p.position.z); // teleported along the floor
+        first.Do("wait 0.5");
+        SaveLoad.UpdatePlayerPos();
+        SaveLoad.SaveToDisk();
+        string saved = World.Value(first.State, "player");
+        Assert.StartsWith("6.00,", saved);
+
+        var w = new World(first.Data);
+        w.Do("click Continue", "wait 3");
+        Assert.Equal("MainLevel", World.Value(w.State, "scene"));
+        Assert.Equal(saved, World.Value(w.State, "player"));
+    }
+
+    [Fact]
+    public void ContinueRefusesABrokenSave()
+    {
+        var w = new World();
+        File.WriteAllText(SaveFile(w), "broken");
+        w = new World(w.Data);
+        Assert.Equal("no button 'Continue' here", w.Do("click Continue"));
+    }
+
+    [Fact]
+    public void ControlsOpensAndBackCloses()
+    {
+        var w = new World();
+        GameObject panel = Build.Get<GameObject>(MainMenuControls._PM, "Controls");
+        w.Do("click Controls");
+        Assert.True(panel.activeSelf);
+        w.Do("click Back");
+        Assert.False(panel.activeSelf);
+    }
+
+    [Fact]
+    public void ExitQuits()
+    {
+        var w = new World();
+        w.Do("click Exit", "wait 0.1");
+        Assert.True(w.Game.Over);
+    }
+
+    [Fact]
+    public void MuteIsKeptAcrossRuns()
+    {
+        var w = new World();
+        w.Do("click Mute");
+        Assert.Equal(0f, AudioListener.volume);
+        w = new World(w.Data);
+        Assert.Equal(0f, AudioListener.volume);
+        w.Do("click Unmute");
+        Assert.Equal(1f, AudioListener.volume);
+    }
+}

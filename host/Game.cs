@@ -65,7 +65,7 @@ public class Game
             case "": return null;
             case "click":
                 for (int i = clicks.Count - 1; i >= 0; i--)
-                    if (string.Equals(clicks[i].label, arg, StringComparison.OrdinalIgnoreCase) && clicks[i].available()) { clicks[i].act(); return null; }
+                    if (string.Equals(clicks[i].label, arg, StringComparison.OrdinalIgnoreCase) && clicks[i].available()) { clicks[i].act(); return Check(); }
                 return "no button '" + arg + "' here";
             case "hold":
             case "release":
@@ -134,7 +134,8 @@ public class Game
         if (Application.QuitRequested) Over = true;
         var inv = CultureInfo.InvariantCulture;
         PlayerInfo p = PlayerInfo._PI;
-        string player = p != null ? string.Format(inv, "{0:0.00},{1:0.00}", p.transform.position.x, p.transform.position.y) : "-";
+        rbPhysics body = rbPhysics._rb;
+        string player = body != null ? string.Format(inv, "{0:0.00},{1:0.00}", body.transform.position.x, body.transform.position.y) : "-";
         string state = p != null ? p.GetState().ToString() : "-";
         return "scene=" + SceneManager.GetActiveScene().name + " player=" + player + " state=" + state + " prompt=" + Prompt()
             + " timeScale=" + Time.timeScale.ToString(inv);

@@ -61,13 +61,13 @@ public class BugMovement : MonoBehaviour {
     void GetNextTransforms() {
         // The first branch moves both pointers along; the later branches wrap one pointer to 0 so
         // the path closes back on point 0.
-        if (nextPosPointer < MaxPointer - 1 && lastPosPointer < MaxPointer - 1) {
+        if (nextPosPointer < MaxPointer && lastPosPointer < MaxPointer) {
             lastPosPointer += 1;
             nextPosPointer += 1;
-        } else if (nextPosPointer == MaxPointer - 1) {
+        } else if (nextPosPointer == MaxPointer) {
             lastPosPointer += 1;
             nextPosPointer = 0;
-        } else if (lastPosPointer == MaxPointer - 1) {
+        } else if (lastPosPointer == MaxPointer) {
             lastPosPointer = 0;
             nextPosPointer += 1;
         }

@@ -135,17 +135,28 @@ public class Game
         var inv = CultureInfo.InvariantCulture;
         PlayerInfo p = PlayerInfo._PI;
         rbPhysics body = rbPhysics._rb;
-        string player = body != null ? string.Format(inv, "{0:0.00},{1:0.00}", body.transform.position.x, body.transform.position.y) : "-";
+        string player = body != null ? string.Format(inv, "{0:0.00},{1:0.00}", Math.Round(body.transform.position.x, 2) + 0.0, Math.Round(body.transform.position.y, 2) + 0.0) : "-";
         string state = p != null ? p.GetState().ToString() : "-";
         return "scene=" + SceneManager.GetActiveScene().name + " player=" + player + " state=" + state + " prompt=" + Prompt()
-            + " timeScale=" + Time.timeScale.ToString(inv);
+            + " timeScale=" + Time.timeScale.ToString(inv) + " held=" + Flags(SaveLoad.TabletsHeld) + " placed=" + Flags(SaveLoad.TabletsPlaced);
     }
 
+    static string Flags(bool[] flags)
+    {
+        var s = new System.Text.StringBuilder();
+        foreach (bool f in flags) s.Append(f ? '1' : '0');
+        return s.ToString();
+    }
+
+    /// The text of the prompt canvas (DOCanvas, or the intro's EnterCanvas) while it shows.
     static string Prompt()
     {
-        EnterCanvas ec = EnterCanvas._EC;
-        if (ec == null || !ec.gameObject.activeInHierarchy) return "-";
-        Text t = Build.Get<Text>(ec, "enter");
-        return t != null && t.color.a > 0f && !string.IsNullOrEmpty(t.text) ? t.text.Replace(' ', '_') : "-";
+        foreach (MonoBehaviour canvas in new MonoBehaviour[] { DOCanvas._DO, EnterCanvas._EC })
+        {
+            if (canvas == null || !canvas.gameObject.activeInHierarchy) continue;
+            Text t = Build.Get<Text>(canvas, "enter");
+            if (t != null && t.color.a > 0f && !string.IsNullOrEmpty(t.text)) return t.text.Replace(' ', '_');
+        }
+        return "-";
     }
 }

@@ -113,7 +113,9 @@ public class EndingTests
         Assert.Equal("280.00,5.00", World.Value(s, "player"));
         Assert.Equal(rbPhysics.playerEnviromentalStatus.None, rbPhysics._rb.GetEnviromentalStatus());
 
-        w.Do("hold right", "wait 0.3", "release right");
+        // Control is back: he walks off the platform onto the ledge.
+        w.Do("hold right", "wait 0.3", "release right", "wait 0.2");
+        Assert.True(PlayerInfo._PI.transform.position.x > 281f);
         Go(305f, 5f);
         s = w.Do("wait 0.1", "enter", "wait 11");
         Assert.Equal("305.00,13.00", World.Value(s, "player"));

@@ -18,6 +18,7 @@ public static partial class Scenes
         GameObject seat = Build.Go("PlayerSeatedPos", Vector3.zero, cage.transform);
         Solid("LiftTop", new Vector3(146f, 7.75f, 0f), new Vector2(10f, 0.5f), null, "Ground");
         BoxCollider2D noPlayer = Solid("NoPlayerZone", new Vector3(140f, 1f, 0f), new Vector2(2f, 2f), null, null);
+        // The gates come before the lift: a lift loaded from the save forces them in its Start, after theirs has read their places.
         GameObject gates = Build.Go("Gates");
         GateController top = Build.Add<GateController>(Build.Go("GateTop", new Vector3(141f, 8.5f, 0f), gates.transform), "AudioSources", Sounds(gates, 2));
         GateController bottom = Build.Add<GateController>(Build.Go("GateBottom", new Vector3(141f, 0.5f, 0f), gates.transform), "AudioSources", Sounds(gates, 2),

@@ -9,15 +9,6 @@ using Object = UnityEngine.Object;
 
 public class DecorationTests
 {
-    static World Main()
-    {
-        var w = new World();
-        SceneManager.LoadScene("MainLevel"); // as the intro door does
-        w.Do("wait 0.5");
-        return w;
-    }
-
-    static void Teleport(float x) { PlayerInfo._PI.transform.position = new Vector3(x, 0f, -1.5f); } // along the floor
     static int Hash(string name) { return Animator.StringToHash(name); }
     static GameObject Go(string name) { return Array.Find(Object.FindObjectsOfType<Transform>(), t => t.name == name).gameObject; }
     static T Find<T>(string name) where T : Component { return Go(name).GetComponent<T>(); }
@@ -25,20 +16,20 @@ public class DecorationTests
     [Fact]
     public void J22_BirdsScatterReturnAndCountIdleAndSquawkLoops()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         BirdScatter[] birds = Build.Get<BirdScatter[]>(Scenes.birdGroup, "birds");
         Transform[] landing = Build.Get<Transform[]>(Object.FindObjectOfType<LandingCluster>(), "landingPositions");
         Vector3 perch = birds[3].transform.position;
-        Teleport(-18f);
+        World.Teleport(-18f);
         w.Do("hold left", "wait 0.6", "release left", "wait 3.5"); // three walked into; the fourth follows
         for (int i = 0; i < 4; i++) Assert.True(Vector3.Distance(landing[i].position, birds[i].transform.position) < 0.2f); // within a step
-        Teleport(-10f);
+        World.Teleport(-10f);
         w.Do("wait 8");
         Assert.True(Vector3.Distance(landing[3].position, birds[3].transform.position) < 0.2f); // still the quiet time
         w.Do("wait 5");
         Assert.Equal(perch, birds[3].transform.position);
         Assert.True(birds[0].GetComponent<Collider2D>().enabled);
-        Teleport(-20f);
+        World.Teleport(-20f);
         w.Do("wait 0.5");
         Assert.NotEqual(-20f, birds[0].transform.position.x); // scattered again
 
@@ -63,7 +54,7 @@ public class DecorationTests
     [Fact]
     public void J23_TheBugHopsAlongItsPathOnePressAtATime()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         Transform bug = Build.Get<Transform>(Scenes.bugMovement, "bug");
         Vector2[] hops = Build.Get<Vector2[]>(Scenes.bugMovement, "tempPos");
         for (int i = 1; i <= 2; i++)
@@ -77,7 +68,7 @@ public class DecorationTests
     [Fact]
     public void J24_ScrollingSpinningFlickeringAndRealTimeDecorations()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         Material sky = Find<MeshRenderer>("Clouds").material, fall = Find<MeshRenderer>("Waterfall").material;
         Twirl twirl = Object.FindObjectOfType<Twirl>();
         MeshRenderer torch = Find<MeshRenderer>("Torch Tile");
@@ -119,7 +110,7 @@ public class DecorationTests
     [Fact]
     public void J24_MirrorCameraBoundsTilesImportLogAndSpriteFrames()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         Assert.Equal(9f, Camera.main.orthographicSize); // 270 px at 30 px a unit on a 16:9 screen
         Assert.Equal(0.4f, Find<MeshRenderer>("Mist Tile").material.GetColor("_Color").a);
         Transform lantern = Go("Lantern").transform;
@@ -129,10 +120,10 @@ public class DecorationTests
 
         Camera mirrorCam = Find<Camera>("ReflectionCam");
         GameObject quad = Build.Get<GameObject>(Object.FindObjectOfType<ReflectionGrid>(), "projection");
-        Teleport(-31f);
+        World.Teleport(-31f);
         w.Do("wait 0.1");
         Assert.True(mirrorCam.enabled && quad.activeSelf);
-        Teleport(-10f);
+        World.Teleport(-10f);
         w.Do("wait 0.1");
         Assert.False(mirrorCam.enabled || quad.activeSelf);
         QualitySettings.SetQualityLevel(0);
@@ -172,7 +163,7 @@ public class DecorationTests
     [Fact]
     public void J25_CheatsRestartToggleAndPolyPoints()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         Transform player = PlayerInfo._PI.transform;
         w.Do("gui Discover All Arches", "gui Map", "wait 2");
         Assert.Equal("Map", World.Value(w.State, "state"));

@@ -6,16 +6,7 @@ using Xunit;
 
 public class LiftTests
 {
-    static World Main()
-    {
-        var w = new World();
-        SceneManager.LoadScene("MainLevel"); // as the intro door does
-        w.Do("wait 0.5");
-        return w;
-    }
-
     static Vector3 Pos { get { return PlayerInfo._PI.transform.position; } }
-    static void Teleport(float x) { PlayerInfo._PI.transform.position = new Vector3(x, 0f, -1.5f); } // along the floor
     static string Prompt { get { return Build.Get<Text>(DOCanvas._DO, "enter").text; } }
     static rbPhysics.playerEnviromentalStatus Env { get { return rbPhysics._rb.GetEnviromentalStatus(); } }
     static AudioMixerSnapshot Snap(SnapShotManager.SnapShotNames s) { return Build.Get<AudioMixerSnapshot[]>(SnapShotManager._snap, "snapshots")[(int)s]; }
@@ -23,8 +14,8 @@ public class LiftTests
     [Fact]
     public void J12_CableLiftRidesUpIsSavedAndComesWhenCalled()
     {
-        var w = Main();
-        Teleport(138f);
+        var w = World.InMainLevel();
+        World.Teleport(138f);
         w.Do("hold right", "wait 0.4", "release right", "wait 0.3");
         Assert.Equal("RIDE UP", Prompt);
         w.Do("enter", "wait 4");
@@ -38,7 +29,7 @@ public class LiftTests
         Assert.Equal(LiftController.liftStates.idleUp, lift.GetState());
         Assert.Equal(8f, Build.Get<GameObject>(lift, "Cage").transform.position.y, 2);
 
-        Teleport(136.5f);
+        World.Teleport(136.5f);
         w.Do("wait 0.2");
         Assert.Equal("CALL DOWN", Prompt);
         w.Do("enter", "wait 3");
@@ -49,9 +40,9 @@ public class LiftTests
     [Fact]
     public void J13_VacuumLiftPowersUpIsSavedAndCarriesThePlayer()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         VacLift vac = Object.FindObjectOfType<VacLift>();
-        Teleport(155f);
+        World.Teleport(155f);
         w.Do("wait 0.2");
         Assert.Equal("ACTIVATE", Prompt);
         w.Do("enter", "wait 1");
@@ -60,7 +51,7 @@ public class LiftTests
         w.Do("wait 3");
         Assert.Equal(VacLift.VacuumStatus.ON, vac.GetVacuumState());
 
-        Teleport(159.5f);
+        World.Teleport(159.5f);
         w.Do("wait 0.2", "enter", "wait 1");
         Assert.Equal(VacLift.VacuumStatus.INUSE, vac.GetVacuumState());
         w.Do("wait 3.5");
@@ -77,8 +68,8 @@ public class LiftTests
     [Fact]
     public void J14_TotemFlightStaysInItsZoneUntilAJump()
     {
-        var w = Main();
-        Teleport(176f);
+        var w = World.InMainLevel();
+        World.Teleport(176f);
         w.Do("wait 0.2");
         Assert.Equal("FLIGHT", Prompt);
         w.Do("enter", "jump", "hold up", "wait 2"); // a jump in the first half second is ignored
@@ -95,9 +86,9 @@ public class LiftTests
     [Fact]
     public void J15_WaterSplashesAndSlowsJetsLiftAndPush()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         Collider2D zone = Object.FindObjectOfType<BubbleJetZone>().GetComponent<Collider2D>();
-        Teleport(204f);
+        World.Teleport(204f);
         while (!zone.enabled) w.Do("wait 0.05");
         w.Do("wait 1");
         Assert.True(Pos.y > 1.5f);
@@ -108,7 +99,7 @@ public class LiftTests
         w.Do("wait 1.5");
         Assert.Equal(0f, Pos.y, 2);
 
-        Teleport(188f);
+        World.Teleport(188f);
         w.Do("hold right", "wait 1");
         Assert.Equal(rbPhysics.playerEnviromentalStatus.InWater, Env);
         Assert.Same(Snap(SnapShotManager.SnapShotNames.Underwater), AudioMixerSnapshot.current);
@@ -119,7 +110,7 @@ public class LiftTests
         Assert.Equal(rbPhysics.playerEnviromentalStatus.None, Env);
         Assert.Same(Snap(SnapShotManager.SnapShotNames.Outside), AudioMixerSnapshot.current);
 
-        Teleport(212f);
+        World.Teleport(212f);
         w.Do("wait 1");
         Assert.InRange(Pos.x, 211f, 211.5f); // standing, he drifts left
     }
@@ -127,9 +118,9 @@ public class LiftTests
     [Fact]
     public void J16_ShackDoorLoadsTheDoorSceneAndComesBack()
     {
-        var w = Main();
+        var w = World.InMainLevel();
         int player = LayerMask.NameToLayer("Player"), ground = LayerMask.NameToLayer("Ground");
-        Teleport(222f);
+        World.Teleport(222f);
         w.Do("wait 0.2");
         Assert.Equal("ENTER", World.Value(w.State, "prompt"));
         w.Do("enter", "wait 2.5");

@@ -17,7 +17,6 @@ public class PlayTests
     }
 
     static Vector3 Pos { get { return PlayerInfo._PI.transform.position; } }
-    static void Teleport(float x) { PlayerInfo._PI.transform.position = new Vector3(x, 0f, -1.5f); } // along the floor
     static bool Anim(string name) { return PlayerInfo._PI.GetComponent<Animator>().GetBool(Animator.StringToHash(name)); }
     static AudioSource Sound(int slot) { return Build.Get<AudioSource[]>(rbPhysics._rb, "AudioSources")[slot]; }
     static bool Playing(object owner, string field) { return Build.Get<ParticleSystem>(owner, field).isPlaying; }
@@ -56,7 +55,7 @@ public class PlayTests
         w.Do("wait 1", "hold left", "wait 0.2");
         Assert.True(PlayerInfo._PI.GetComponent<SpriteRenderer>().flipX);
         w.Do("release left");
-        Teleport(-78f);
+        World.Teleport(-78f);
         w.Do("wait 4");
         Assert.Equal(-70f, cam.position.x, 2); // held at the clamp
     }
@@ -120,16 +119,16 @@ public class PlayTests
         w.Do("release right", "wait 0.3");
         Assert.True(Sound(0).mute);
 
-        Teleport(5f);
+        World.Teleport(5f);
         w.Do("wait 0.2", "jump", "wait 0.1");
         Assert.True(Playing(SnowEffects._Snow, "snowJump"));
         w.Do("wait 1");
         Assert.True(Playing(SnowEffects._Snow, "snowLand") && Sound(3).isPlaying);
 
-        Teleport(-8.5f);
+        World.Teleport(-8.5f);
         w.Do("wait 0.1");
         Assert.False(Sound(0).mute);
-        Teleport(0f);
+        World.Teleport(0f);
         w.Do("wait 0.1");
         Assert.True(Sound(0).mute);
     }

@@ -6,7 +6,7 @@ using Xunit;
 
 public class TabletTests
 {
-    static World Main(string data = null)
+    static World Start(string data = null)
     {
         var w = new World(data);
         if (data == null) SceneManager.LoadScene("MainLevel"); // as the intro door does
@@ -15,9 +15,6 @@ public class TabletTests
         Assert.Equal("MainLevel", World.Value(w.State, "scene"));
         return w;
     }
-
-    // The player is teleported along the floor.
-    static void Put(float x) { PlayerInfo._PI.transform.position = new Vector3(x, 0f, -1.5f); }
 
     static TabletManager Tm { get { return TabletManager._tm; } }
     static ArchLock Lock(int i) { return Build.Get<ArchLock[]>(Tm, "aLock")[i]; }
@@ -37,8 +34,8 @@ public class TabletTests
     [Fact]
     public void J9_WalkingIntoATabletHidesHoldsLightsAndSavesIt()
     {
-        var w = Main();
-        Put(35.5f);
+        var w = Start();
+        World.Teleport(35.5f);
         w.Do("hold right", "wait 0.7", "release right", "wait 0.3");
         TabletPickup p = Scenes.pickups[0];
         Assert.False(p.GetComponent<CircleCollider2D>().enabled);
@@ -47,7 +44,7 @@ public class TabletTests
         Assert.True(Light(0).enabled);
         Assert.True(Saved()[0][0]);
 
-        Main(w.Data);
+        Start(w.Data);
         Assert.True(Tm.tabletsByPos[0]);
         Assert.False(Scenes.pickups[0].GetComponent<MeshRenderer>().enabled);
         Assert.True(Scenes.pickups[1].GetComponent<MeshRenderer>().enabled);
@@ -56,10 +53,10 @@ public class TabletTests
     [Fact]
     public void J10_DiscoverAnArchThenPlaceItsTablet()
     {
-        var w = Main();
-        Put(37.5f);
+        var w = Start();
+        World.Teleport(37.5f);
         w.Do("wait 0.3");
-        Put(30f);
+        World.Teleport(30f);
         w.Do("wait 0.3");
         Assert.True(Tm.archDiscoveredByPos[0]);
         Assert.True(CanvasInventory._CVI.IsTeleportAllowed(0));
@@ -80,10 +77,10 @@ public class TabletTests
     [Fact]
     public void J11_MapTeleportsOnlyToADiscoveredArch()
     {
-        var w = Main();
-        Put(30f);
+        var w = Start();
+        World.Teleport(30f);
         w.Do("wait 0.3");
-        Put(45f);
+        World.Teleport(45f);
         w.Do("wait 0.3");
         Assert.Equal("VIEW MAP", Prompt());
         GameObject grey = Build.Get<Graphic>(MapControl._MC, "greyOut").gameObject;
@@ -110,13 +107,13 @@ public class TabletTests
     [Fact]
     public void SaveAndLoadKeepEachFlagArrayInItsOwnSlots()
     {
-        var w = Main();
+        var w = Start();
         Tm.AddToInventory(TabletManager.TabletType.Two);
         Tm.AddToInventory(TabletManager.TabletType.Three);
         Tm.PlaceTabletInArch(TabletManager.TabletType.Two);
         Tm.DiscoverArch(TabletManager.TabletType.Four);
 
-        Main(w.Data);
+        Start(w.Data);
         Assert.Equal(new[] { false, true, true, false, false, false }, Tm.tabletsByPos);
         Assert.Equal(new[] { false, true, false, false, false, false }, Tm.tabletsInPlace);
         Assert.Equal(new[] { false, false, false, true, false, false }, Tm.archDiscoveredByPos);
@@ -134,14 +131,14 @@ public class TabletTests
     [Fact]
     public void TheSixthPlacedTabletPowersTheStatues()
     {
-        var w = Main();
+        var w = Start();
         for (int i = 0; i < 6; i++) Tm.AddToInventory((TabletManager.TabletType)i);
         for (int i = 0; i < 5; i++) Tm.PlaceTabletInArch((TabletManager.TabletType)i);
 
-        w = Main(w.Data);
+        w = Start(w.Data);
         BuddaStatues[] statues = DoorMasterControl._DMC.Statues;
         Assert.Equal("Inactive", Build.Get<object>(statues[0], "currentState").ToString());
-        Put(105f);
+        World.Teleport(105f);
         w.Do("wait 0.3", "enter", "wait 26");
         Assert.Equal("Normal", World.Value(w.State, "state"));
         Assert.Equal(1f, DoorTablet(5).color.a, 3);

@@ -1,6 +1,8 @@
 // A fresh world for one test: its own data folder, the host's scenes, the host's commands.
 using System;
 using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +17,18 @@ public sealed class World
         Data = data ?? Path.Combine(Path.GetTempPath(), "platformer-tests", Guid.NewGuid().ToString("N"));
         Game = new Game(Data);
     }
+
+    /// A fresh world in MainLevel, loaded as the intro door does.
+    public static World InMainLevel()
+    {
+        var w = new World();
+        SceneManager.LoadScene("MainLevel");
+        w.Do("wait 0.5");
+        return w;
+    }
+
+    /// Puts the player on the floor at x (a test's teleport).
+    public static void Teleport(float x) { PlayerInfo._PI.transform.position = new Vector3(x, 0f, -1.5f); }
 
     /// Runs the commands in order; returns the last one's output.
     public string Do(params string[] commands)

@@ -5,7 +5,6 @@ using Xunit;
 
 public class MainMenuTests
 {
-    static string SaveFile(World w) { return w.Data + "/Mandagon.DAT"; }
 
     [Fact]
     public void NewGameWithoutSaveFadesIntoTheIntro()
@@ -26,7 +25,7 @@ public class MainMenuTests
         Assert.Null(w.Do("click New Game", "click No"));
         Assert.Equal("no button 'No' here", w.Do("click No"));
         w.Do("click New Game", "click Yes", "wait 2.2");
-        Assert.False(File.Exists(SaveFile(w)));
+        Assert.False(File.Exists(w.SaveFile));
         Assert.Equal("introLevel", World.Value(w.State, "scene"));
     }
 
@@ -54,7 +53,7 @@ public class MainMenuTests
     public void ContinueRefusesABrokenSave()
     {
         var w = new World();
-        File.WriteAllText(SaveFile(w), "broken");
+        File.WriteAllText(w.SaveFile, "broken");
         w = new World(w.Data);
         Assert.Equal("no button 'Continue' here", w.Do("click Continue"));
     }

@@ -78,7 +78,7 @@ public class PlayTests
 
         w.Do("menu", "wait 1", "click Quit", "wait 3");
         Assert.Equal("MainMenu", World.Value(w.State, "scene"));
-        Assert.True(File.Exists(w.Data + "/Mandagon.DAT"));
+        Assert.True(File.Exists(w.SaveFile));
     }
 
     [Fact]
@@ -87,7 +87,7 @@ public class PlayTests
         var w = Intro();
         w.Do("menu", "wait 1", "click Quit", "wait 3");
         Assert.Equal("MainMenu", World.Value(w.State, "scene"));
-        Assert.False(File.Exists(w.Data + "/Mandagon.DAT"));
+        Assert.False(File.Exists(w.SaveFile));
     }
 
     [Fact]

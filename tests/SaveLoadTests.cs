@@ -1,5 +1,4 @@
 using System.IO;
-using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -30,7 +29,7 @@ public class SaveLoadTests
     public void CheckLoadFileRefusesForeignAndBrokenFiles()
     {
         var w = new World();
-        string file = w.Data + (string)typeof(SaveLoad).GetField("fileName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        string file = w.SaveFile;
         Assert.False(SaveLoad.CheckLoadFile());
         using (FileStream s = File.Create(file))
 #pragma warning disable SYSLIB0011

@@ -1,6 +1,7 @@
 // A fresh world for one test: its own data folder, the host's scenes, the host's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -39,6 +40,9 @@ public sealed class World
     }
 
     public string State { get { return Game.Status(); } }
+
+    /// The save file, where SaveLoad writes it.
+    public string SaveFile { get { return Data + (string)typeof(SaveLoad).GetField("fileName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); } }
 
     /// One key of a status line, e.g. Value(w.State, "scene").
     public static string Value(string status, string key)

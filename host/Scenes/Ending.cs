@@ -38,27 +38,14 @@ public static partial class Scenes
         Build.Add<Shuffle>(Build.Go("Shuffle"));
         // The scene's own fade, pause menu and inventory: MainLevel's go with it, and the player's code (pausing,
         // quitting, the lifts) reaches them here.
-        GameObject fade = Canvas("FadeCanvas", null);
-        Build.Add<FadeCanvas>(fade, "overlay", fade.AddComponent<Image>(), "gr", fade.AddComponent<GraphicRaycaster>());
-        GameObject pm = Canvas("PauseMenu", null);
-        var gr = pm.AddComponent<GraphicRaycaster>();
-        gr.enabled = false;
-        GameObject backDrop = Ui("BackDrop", pm.transform);
-        GameObject resume = Ui("Resume", backDrop.transform, false), quitButton = Ui("Quit", backDrop.transform, false);
-        var menu = Build.Add<PauseMenu>(pm, "selections", new Graphic[0], "gr", gr, "BackDrop", backDrop.GetComponent<Image>(),
-            "remainders", new Graphic[0], "CloseMenuButtons", new[] { resume, quitButton }, "grMuted", Ui("Muted", backDrop.transform, false).GetComponent<Image>(),
-            "grUnMuted", Ui("UnMuted", backDrop.transform, false).GetComponent<Image>());
-        backDrop.SetActive(false);
-        Game.Click("Resume", resume.AddComponent<Button>(), menu.UnPause);
-        Game.Click("Quit", quitButton.AddComponent<Button>(), menu.Quit);
+        FadeCanvasObject();
+        PauseMenuCanvas();
         GameObject inv = Canvas("CanvasInventory", null);
         var lights = new Image[6];
         for (int i = 0; i < 6; i++) (lights[i] = Ui("Tablet " + (i + 1), inv.transform).GetComponent<Image>()).enabled = false;
         Build.Add<CanvasInventory>(inv, "tabletLightups", lights, "pieces", new GameObject[0], "TabletPieces", new CanvasRenderer[0],
             "archways", new Transform[0], "AudioSources", Sounds(inv, 6));
-        GameObject npc = Canvas("NPCTextBoxCanvas", null);
-        Build.Add<NPCTextBoxCanvas>(npc, "images", new[] { Clear(Ui("Box", npc.transform)) }, "overkey", Label("OverKey", npc.transform, ""),
-            "enter", Label("Text", npc.transform, ""));
+        NpcCanvas();
 
         GameObject cam = Build.Go("Final Camera", new Vector3(270f, 1f, -30f));
         Camera c = cam.AddComponent<Camera>();

@@ -7,8 +7,8 @@
 //   pointGrabber, npcCanvas, canvasInventory, mapControl, mapTeleport, tabletManager, archZones, doorMaster, shuffle.
 //   archPlaceholders: six Transforms at x 30 + 15 i, set as CanvasInventory.archways and MapTeleport.ArchDestinations
 //     (Tablets overwrites both); TabletManager aLock/aAura and ArchZoneManager.archColliders are empty until Tablets sets them.
-//   DoorMasterControl: BigDoor, whiteInside, bigDoorEndPos, tablets[6], centralTablets[3], completeLights, fader, faderText are
-//     placeholders at x 270 (Statues overwrites); Statues, lifts, endDustParticals, AllInstruments are empty.
+//   DoorMasterControl: BigDoor, whiteInside, bigDoorEndPos, tablets[6], centralTablets[3], completeLights, fader, faderText are the
+//     door at x 270 (Tablets and Statues set them up); Statues, lifts, endDustParticals, AllInstruments are empty until Statues.
 //   Layout: floor top y 0 over x -80..320; player starts at x 0; ground triggers dust -8.5, InternalLand -5, LandEffect 0, snow 5;
 //   intro door x 8.5. MapControl's six arches and glyphs are built; the map's clicks (Arch N, Close Map) are left to Tablets.
 using UnityEngine;
@@ -115,26 +115,10 @@ public static partial class Scenes
             "buttons", buttons);
         Build.Set(rbp, "pi", inputs);
 
-        // The fade overlay is the canvas's own graphic (its CanvasRenderer is the one the door flights set).
-        GameObject fade = Canvas("FadeCanvas", null);
-        fadeCanvas = Build.Add<FadeCanvas>(fade, "overlay", fade.AddComponent<Image>(), "gr", fade.AddComponent<GraphicRaycaster>());
+        fadeCanvas = FadeCanvasObject();
+        GameObject fade = fadeCanvas.gameObject;
 
-        GameObject pm = Canvas("PauseMenu", null);
-        var gr = pm.AddComponent<GraphicRaycaster>();
-        gr.enabled = false;
-        GameObject backDrop = Ui("BackDrop", pm.transform);
-        var selections = new Graphic[3];
-        string[] items = { "Resume", "Controls", "Quit" };
-        for (int i = 0; i < 3; i++) selections[i] = Build.Add<Text>(Build.Go(items[i] + " Text", new Vector3(0f, -40f * i), backDrop.transform));
-        GameObject resume = Ui("Resume", backDrop.transform, false), quit = Ui("Quit", backDrop.transform, false);
-        pauseMenu = Build.Add<PauseMenu>(pm, "selections", selections, "gr", gr, "BackDrop", backDrop.GetComponent<Image>(),
-            "remainders", new Graphic[] { Ui("Paused", backDrop.transform, false).GetComponent<Image>() },
-            "CloseMenuButtons", new[] { resume, quit }, "grMuted", Ui("Muted", backDrop.transform, false).GetComponent<Image>(),
-            "grUnMuted", Ui("UnMuted", backDrop.transform, false).GetComponent<Image>());
-        backDrop.SetActive(false);
-        PauseMenu menu = pauseMenu;
-        Game.Click("Resume", resume.AddComponent<Button>(), menu.UnPause);
-        Game.Click("Quit", quit.AddComponent<Button>(), menu.Quit);
+        pauseMenu = PauseMenuCanvas();
 
         GameObject doc = Canvas("DOCanvas", null);
         doc.AddComponent<GraphicRaycaster>();
@@ -144,9 +128,7 @@ public static partial class Scenes
         enterCanvas = Build.Add<EnterCanvas>(ec, "images", new[] { Clear(Ui("Box", ec.transform)) }, "enter", Label("Text", ec.transform, "ENTER"),
             "canvas", ec.GetComponent<Canvas>(), "AudioSources", Sounds(ec, 1));
         pointGrabber = Build.Add<PointGrabber>(Build.Go("PointGrabber"));
-        GameObject npc = Canvas("NPCTextBoxCanvas", null);
-        npcCanvas = Build.Add<NPCTextBoxCanvas>(npc, "images", new[] { Clear(Ui("Box", npc.transform)) }, "overkey", Label("OverKey", npc.transform, ""),
-            "enter", Label("Text", npc.transform, ""));
+        npcCanvas = NpcCanvas();
 
         archPlaceholders = new Transform[6];
         for (int i = 0; i < 6; i++) archPlaceholders[i] = Build.Go("Arch " + (i + 1) + " (placeholder)", new Vector3(30f + 15f * i, 0f, 0f)).transform;
@@ -221,6 +203,41 @@ public static partial class Scenes
         GameObject lf = Canvas("LevelFadeIn", null);
         var fadeIn = Build.Add<mainLevelFadeIn>(lf, "img", Ui("White", lf.transform).GetComponent<Image>());
         if (!mainLevel) Build.Set(fadeIn, "ftype", System.Enum.ToObject(Build.Get<object>(fadeIn, "ftype").GetType(), 1));
+    }
+
+    // The fade overlay is the canvas's own graphic (its CanvasRenderer is the one the door flights set).
+    static FadeCanvas FadeCanvasObject()
+    {
+        GameObject fade = Canvas("FadeCanvas", null);
+        return Build.Add<FadeCanvas>(fade, "overlay", fade.AddComponent<Image>(), "gr", fade.AddComponent<GraphicRaycaster>());
+    }
+
+    /// The pause menu, its Resume and Quit close buttons wired.
+    static PauseMenu PauseMenuCanvas()
+    {
+        GameObject pm = Canvas("PauseMenu", null);
+        var gr = pm.AddComponent<GraphicRaycaster>();
+        gr.enabled = false;
+        GameObject backDrop = Ui("BackDrop", pm.transform);
+        var selections = new Graphic[3];
+        string[] items = { "Resume", "Controls", "Quit" };
+        for (int i = 0; i < 3; i++) selections[i] = Build.Add<Text>(Build.Go(items[i] + " Text", new Vector3(0f, -40f * i), backDrop.transform));
+        GameObject resume = Ui("Resume", backDrop.transform, false), quit = Ui("Quit", backDrop.transform, false);
+        var menu = Build.Add<PauseMenu>(pm, "selections", selections, "gr", gr, "BackDrop", backDrop.GetComponent<Image>(),
+            "remainders", new Graphic[] { Ui("Paused", backDrop.transform, false).GetComponent<Image>() },
+            "CloseMenuButtons", new[] { resume, quit }, "grMuted", Ui("Muted", backDrop.transform, false).GetComponent<Image>(),
+            "grUnMuted", Ui("UnMuted", backDrop.transform, false).GetComponent<Image>());
+        backDrop.SetActive(false);
+        Game.Click("Resume", resume.AddComponent<Button>(), menu.UnPause);
+        Game.Click("Quit", quit.AddComponent<Button>(), menu.Quit);
+        return menu;
+    }
+
+    static NPCTextBoxCanvas NpcCanvas()
+    {
+        GameObject npc = Canvas("NPCTextBoxCanvas", null);
+        return Build.Add<NPCTextBoxCanvas>(npc, "images", new[] { Clear(Ui("Box", npc.transform)) }, "overkey", Label("OverKey", npc.transform, ""),
+            "enter", Label("Text", npc.transform, ""));
     }
 
     static AudioSource[] Sounds(GameObject go, int n)

@@ -32,9 +32,7 @@ public class MainMenuTests
     [Fact]
     public void ContinueResumesMainLevelAtTheSavedPosition()
     {
-        var first = new World();
-        SceneManager.LoadScene("MainLevel"); // as the menu's fade does
-        first.Do("wait 0.5");
+        var first = World.InMainLevel();
         Transform p = PlayerInfo._PI.transform;
         p.position = new Vector3(6f, p.position.y, p.position.z); // teleported along the floor
         first.Do("wait 0.5");

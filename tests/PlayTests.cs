@@ -63,9 +63,8 @@ public class PlayTests
     [Fact]
     public void J7_PauseResumesAndQuitSavesFromMainLevel()
     {
-        var w = new World();
-        SceneManager.LoadScene("MainLevel"); // as the intro door does
-        w.Do("wait 0.5", "menu");
+        var w = World.InMainLevel();
+        w.Do("menu");
         Assert.Equal("0", World.Value(w.State, "timeScale"));
         GameObject[] controls = Build.Get<GameObject[]>(PlayerInputs._PI, "buttons");
         Assert.False(controls[0].activeSelf);

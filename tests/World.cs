@@ -19,7 +19,7 @@ public sealed class World
         Game = new Game(Data);
     }
 
-    /// A fresh world in MainLevel, loaded as the intro door does.
+    /// A fresh world in MainLevel, loaded as the intro door and the menu's fade do.
     public static World InMainLevel()
     {
         var w = new World();

@@ -23,10 +23,10 @@ namespace UnityEngine
         float startedAt;
 
         public AudioClip clip { get; set; }
-        public bool loop { get; set; }
+        public bool loop { get; }
         public bool mute { get; set; }
         public float volume { get; set; } = 1f;
-        public AudioMixerGroup outputAudioMixerGroup { get; set; }
+        public AudioMixerGroup outputAudioMixerGroup { get; }
 
         // Sound runs on real time, as in the engine, so time scale does not stretch a clip.
         // Deactivating or disabling the source ends it.
@@ -66,7 +66,7 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; set; }
+        public AudioMixer audioMixer { get; }
     }
 
     public class AudioMixerSnapshot : Object

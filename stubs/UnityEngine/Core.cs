@@ -26,13 +26,12 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object o) { return o == null ? m_Destroyed : o is Object ob && this == ob; }
         public override int GetHashCode() { return m_Id; }
-        public static implicit operator bool(Object o) { return o != null; }
 
-        public static void Destroy(Object o, float t = 0f) { if (o != null) Engine.ScheduleDestroy(o, t); }
-        public static void DestroyObject(Object o, float t = 0f) { Destroy(o, t); }
-        public static void DestroyImmediate(Object o) { if (o != null) Engine.DestroyNow(o); }
+        public static void Destroy(Object o) { if (o != null) Engine.ScheduleDestroy(o); }
+        public static void DestroyObject(Object o) { Destroy(o); }
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -81,18 +80,15 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
             m_Scene = Engine.s_Building ?? Engine.s_Active;
             Engine.s_Objects.Add(this);
             AddComponent(typeof(Transform));
-            foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return m_Transform; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return m_ActiveSelf; } }
         public bool activeInHierarchy
         {
@@ -103,8 +99,6 @@ namespace UnityEngine
                 return p == null ? !m_Asset : p.gameObject.activeInHierarchy;
             }
         }
-        public Scene scene { get { return new Scene(transform.root.gameObject.m_Scene); } }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -142,9 +136,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return m_Transform.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return m_Transform.GetComponent(t); }
-        public T GetComponentInChildren<T>() { return m_Transform.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_Transform.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Component : Object
@@ -154,7 +145,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.m_Transform; } }
-        public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
+        public override string name { get { return m_GameObject.name; } }
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public bool CompareTag(string t) { return m_GameObject.tag == t; }
 
@@ -166,24 +157,10 @@ namespace UnityEngine
             foreach (Component c in m_GameObject.m_Components) if (c is T t && !c.m_Destroyed) return t;
             return default(T);
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_GameObject.m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
-            return null;
-        }
         public T GetComponentInChildren<T>()
         {
             T[] all = GetComponentsInChildren<T>();
             return all.Length > 0 ? all[0] : default(T);
-        }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.m_Parent)
-            {
-                T c = t.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
         }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -236,14 +213,10 @@ namespace UnityEngine
         {
             foreach (Coroutine co in Engine.s_Coroutines) if (co.m_Owner == this && co.m_Routine == routine) co.m_Done = true;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 m_LocalPosition;
         internal Quaternion m_LocalRotation = Quaternion.identity;
@@ -252,7 +225,6 @@ namespace UnityEngine
         internal readonly List<Transform> m_Children = new List<Transform>();
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-        public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
         public Vector3 position
         {
@@ -265,24 +237,12 @@ namespace UnityEngine
             set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
         public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
-        public int childCount { get { return m_Children.Count; } }
-        public Transform GetChild(int index) { return m_Children[index]; }
-        public IEnumerator GetEnumerator() { return new List<Transform>(m_Children).GetEnumerator(); }
-        public Transform Find(string n)
-        {
-            foreach (Transform ch in m_Children) if (ch.name == n) return ch;
-            return null;
-        }
 
-        public void SetParent(Transform p, bool worldPositionStays = true)
+        public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 pos = position; Quaternion rot = rotation;
             if (m_Parent != null) m_Parent.m_Children.Remove(this);
@@ -305,35 +265,22 @@ namespace UnityEngine
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-        public void Translate(Vector3 t, Space relativeTo = Space.Self) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-        {
-            Quaternion q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) m_LocalRotation = m_LocalRotation * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+        public void Translate(Vector3 t) { position += TransformDirection(t); }
         public void Rotate(Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
         public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForFixedUpdate { }
+    public sealed class WaitForSeconds
     {
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
     }
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal IEnumerator m_Routine;
         internal MonoBehaviour m_Owner;
@@ -342,7 +289,7 @@ namespace UnityEngine
         internal float m_Until;
         internal int m_Frame, m_FixedStep;
     }
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal bool m_Done;
         internal float m_Progress;
@@ -357,8 +304,7 @@ namespace UnityEngine
         internal static bool s_InFixed;
         public static float time { get { return s_InFixed ? s_FixedTime : s_Time; } }
         public static float deltaTime { get { return s_InFixed ? fixedDeltaTime : s_Delta; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return s_FixedTime; } }
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
         public static float realtimeSinceStartup { get { return s_Real; } }
@@ -369,7 +315,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Engine.Log("Warning: " + message); }
         public static void LogError(object message) { Engine.Log("Error: " + message); }
     }
 
@@ -385,7 +330,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> s_Objects = new List<GameObject>();
         internal static readonly List<Component> s_Components = new List<Component>();
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        internal static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+        internal static readonly List<Object> s_Destroys = new List<Object>();
         internal static readonly List<SceneData> s_Loaded = new List<SceneData>();
         internal static readonly List<LoadOp> s_Ops = new List<LoadOp>();
         static readonly List<KeyValuePair<string, Action>> s_Registry = new List<KeyValuePair<string, Action>>();
@@ -396,8 +341,7 @@ namespace UnityEngine
         static int s_FixedSteps, s_Handles;
 
         public static readonly List<string> Logs = new List<string>();
-        public static Action<string> LogHandler = Console.WriteLine;
-        internal static void Log(string line) { Logs.Add(line); LogHandler?.Invoke(line); }
+        internal static void Log(string line) { Logs.Add(line); Console.WriteLine(line); }
 
         public static void RegisterScene(string name, Action build) { s_Registry.Add(new KeyValuePair<string, Action>(name, build)); }
         public static int SceneIndex(string name) { return s_Registry.FindIndex(p => p.Key == name); }
@@ -434,9 +378,7 @@ namespace UnityEngine
         }
 
         /// Loads a registered scene at once (the player's start).
-        public static void Start(int index = 0) { Load(new LoadOp { index = index, mode = LoadSceneMode.Single }); }
-
-        public static void Run(float seconds) { for (int i = 0, n = (int)Math.Ceiling(seconds * 60f - 1e-4); i < n; i++) Step(); }
+        public static void Start(int index) { Load(new LoadOp { index = index, mode = LoadSceneMode.Single }); }
 
         /// One frame: real time advances 1/60 s, scaled time by that times timeScale.
         public static void Step()
@@ -463,9 +405,8 @@ namespace UnityEngine
             ResumeCoroutines(false);
             Broadcast("LateUpdate");
             Broadcast("OnGUI");
-            foreach (Coroutine co in s_Coroutines.ToArray()) if (!co.m_Done && co.m_Wait is WaitForEndOfFrame) Advance(co);
-            for (int i = 0; i < s_Destroys.Count; i++)
-                if (s_Destroys[i].Value <= Time.s_Time) { Object o = s_Destroys[i].Key; s_Destroys.RemoveAt(i--); DestroyNow(o); }
+            for (int i = 0; i < s_Destroys.Count; i++) DestroyNow(s_Destroys[i]);
+            s_Destroys.Clear();
             s_Coroutines.RemoveAll(c => c.m_Done);
             ProcessOps();
             Input.EndFrame();
@@ -479,7 +420,7 @@ namespace UnityEngine
         internal static void SendMessage(GameObject go, string method, object arg)
         {
             if (go == null || !go.activeInHierarchy) return;
-            foreach (Component c in go.m_Components.ToArray()) if (c is MonoBehaviour && !c.m_Destroyed) Call(c, method, arg, true);
+            foreach (Component c in go.m_Components.ToArray()) if (c is MonoBehaviour && !c.m_Destroyed) Call(c, method, arg);
         }
 
         static MethodInfo Find(Type type, string name)
@@ -491,7 +432,7 @@ namespace UnityEngine
             return s_Methods[(type, name)] = m;
         }
 
-        internal static void Call(Component c, string name, object arg = null, bool hasArg = false)
+        internal static void Call(Component c, string name, object arg = null)
         {
             MethodInfo m = Find(c.GetType(), name);
             if (m == null) return;
@@ -543,7 +484,7 @@ namespace UnityEngine
 
         internal static void ActivationChanged(GameObject go, bool nowActive)
         {
-            foreach (Component c in go.GetComponentsInChildren<Component>(true))
+            foreach (Component c in go.m_Transform.GetComponentsInChildren<Component>(true))
             {
                 if (c.m_Destroyed) continue;
                 GameObject owner = c.m_GameObject;
@@ -583,7 +524,6 @@ namespace UnityEngine
             co.m_Frame = Time.frameCount;
             co.m_FixedStep = s_FixedSteps;
             if (y is WaitForSeconds w) co.m_Until = Time.time + w.m_Seconds;
-            else if (y is IEnumerator nested && !(y is CustomYieldInstruction)) y = co.m_Owner.StartCoroutine(nested);
             co.m_Wait = y;
         }
 
@@ -600,15 +540,14 @@ namespace UnityEngine
                 else if (w is WaitForSeconds) ready = Time.time >= co.m_Until;
                 else if (w is CustomYieldInstruction cy) ready = co.m_Frame < Time.frameCount && !cy.keepWaiting;
                 else if (w is AsyncOperation op) ready = op.isDone;
-                else if (w is Coroutine other) ready = other.m_Done;
-                else ready = !(w is WaitForFixedUpdate) && !(w is WaitForEndOfFrame) && co.m_Frame < Time.frameCount;
+                else ready = !(w is WaitForFixedUpdate) && co.m_Frame < Time.frameCount;
                 if (ready) Advance(co);
             }
         }
 
-        internal static void ScheduleDestroy(Object o, float t)
+        internal static void ScheduleDestroy(Object o)
         {
-            if (o is GameObject || o is Component) s_Destroys.Add(new KeyValuePair<Object, float>(o, Time.s_Time + t));
+            if (o is GameObject || o is Component) s_Destroys.Add(o);
             else o.m_Destroyed = true;
         }
 
@@ -725,6 +664,7 @@ namespace UnityEngine
             {
                 foreach (GameObject go in s_Objects.ToArray())
                     if (!go.m_Destroyed && go.m_Transform.m_Parent == null && !go.m_Asset && go.m_Scene != s_DontDestroy) DestroyNow(go);
+                foreach (SceneData d in s_Loaded) d.loaded = false;
                 s_Loaded.Clear();
             }
             var sd = new SceneData { name = s_Registry[index].Key, buildIndex = index, handle = ++s_Handles, loaded = true };
@@ -739,7 +679,7 @@ namespace UnityEngine
             {
                 SceneManager.RaiseActiveChanged(old, new Scene(sd));
                 foreach (Component c in s_Components.ToArray())
-                    if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed && c.m_GameObject.activeInHierarchy) Call(c, "OnLevelWasLoaded", index, true);
+                    if (c is MonoBehaviour && c.m_Awoken && !c.m_Destroyed && c.m_GameObject.activeInHierarchy) Call(c, "OnLevelWasLoaded", index);
             }
         }
 
@@ -796,7 +736,6 @@ namespace UnityEngine.SceneManagement
         internal static void RaiseLoaded(Scene s, LoadSceneMode m) { sceneLoaded?.Invoke(s, m); }
         internal static void RaiseActiveChanged(Scene a, Scene b) { activeSceneChanged?.Invoke(a, b); }
 
-        public static int sceneCount { get { return Engine.s_Loaded.Count; } }
         public static Scene GetActiveScene() { return new Scene(Engine.s_Active); }
         public static Scene GetSceneByName(string name) { return new Scene(Engine.ByName(name)); }
         public static bool SetActiveScene(Scene scene)
@@ -809,13 +748,11 @@ namespace UnityEngine.SceneManagement
         }
 
         public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { Engine.Queue(new Engine.LoadOp { name = name, mode = mode }); }
-        public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) { Engine.Queue(new Engine.LoadOp { index = index, mode = mode }); }
-        public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single) { return Async(new Engine.LoadOp { name = name, mode = mode }); }
-        public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode = LoadSceneMode.Single) { return Async(new Engine.LoadOp { index = index, mode = mode }); }
+        public static void LoadScene(int index) { Engine.Queue(new Engine.LoadOp { index = index, mode = LoadSceneMode.Single }); }
+        public static AsyncOperation LoadSceneAsync(string name) { return Async(new Engine.LoadOp { name = name, mode = LoadSceneMode.Single }); }
         public static AsyncOperation UnloadSceneAsync(string name) { SceneData sd = Engine.ByName(name); return sd == null ? null : Async(new Engine.LoadOp { unload = sd }); }
         public static AsyncOperation UnloadSceneAsync(int index) { SceneData sd = Engine.ByIndex(index); return sd == null ? null : Async(new Engine.LoadOp { unload = sd }); }
         public static bool UnloadScene(int index) { return UnloadSceneAsync(index) != null; }
-        public static bool UnloadScene(string name) { return UnloadSceneAsync(name) != null; }
 
         static AsyncOperation Async(Engine.LoadOp op)
         {

@@ -15,8 +15,6 @@ namespace UnityEngine
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color> { { "_Color", Color.white } };
         internal Renderer owner;
 
-        public Material() { }
-
         // The copy Renderer.material makes for its renderer alone.
         internal Material(Material source, Renderer owner)
         {
@@ -49,7 +47,6 @@ namespace UnityEngine
                 if (sharedMaterial == null || sharedMaterial.owner != this) sharedMaterial = new Material(sharedMaterial, this);
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; }
         }
     }
 
@@ -65,7 +62,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5f;
-        public int cullingMask { get; set; } = -1;
+        public int cullingMask { get; } = -1;
 
         // Looked up on each call: the first enabled camera on an active object tagged MainCamera.
         public static Camera main
@@ -82,11 +79,10 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         bool playing, emitting = true;
-        ParticleSystem collisionSub;
 
         public float startLifetime { get; set; } = 5f;
 
-        // Plays until stopped; an inactive object plays nothing.
+        // Plays on once started, until its object is deactivated; an inactive object plays nothing.
         public bool isPlaying
         {
             get
@@ -97,10 +93,9 @@ namespace UnityEngine
         }
 
         public void Play() { if (gameObject.activeInHierarchy) playing = true; }
-        public void Stop() { playing = false; }
 
         public EmissionModule emission { get { return new EmissionModule(this); } }
-        public SubEmittersModule subEmitters { get { return new SubEmittersModule(this); } }
+        public SubEmittersModule subEmitters { get { return new SubEmittersModule(); } }
 
         // Modules are handles: a copy still writes through to its system.
         public struct EmissionModule
@@ -110,11 +105,10 @@ namespace UnityEngine
             public bool enabled { get { return ps.emitting; } set { ps.emitting = value; } }
         }
 
+        // No scene gives a system a collision sub-emitter.
         public struct SubEmittersModule
         {
-            readonly ParticleSystem ps;
-            internal SubEmittersModule(ParticleSystem ps) { this.ps = ps; }
-            public ParticleSystem collision0 { get { return ps.collisionSub; } set { ps.collisionSub = value; } }
+            public ParticleSystem collision0 { get { return null; } }
         }
     }
 

@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal Vector2 force;
         public Vector2 velocity { get; set; }
-        public float mass { get; set; } = 1f;
+        public float mass { get; } = 1f;
         public bool isKinematic { get; set; }
         public float gravityScale { get; set; } = 1f;
         public bool freezeRotation { get; set; }
@@ -124,7 +124,6 @@ namespace UnityEngine
         public Collider2D collider { get; }
         public Vector2 point { get; }
         public float distance { get; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
 
         internal RaycastHit2D(Collider2D c, Vector2 p, float d) { collider = c; point = p; distance = d; }
 
@@ -137,7 +136,6 @@ namespace UnityEngine
             { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null, "Player", "Ground", "RoomForCam" };
 
         int mask;
-        public int value { get { return mask; } set { mask = value; } }
 
         public static implicit operator int(LayerMask m) { return m.mask; }
         public static implicit operator LayerMask(int v) { return new LayerMask { mask = v }; }
@@ -156,7 +154,7 @@ namespace UnityEngine
     {
         internal static readonly bool[,] ignored = new bool[32, 32];
 
-        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+        public static Vector2 gravity { get; } = new Vector2(0f, -9.81f);
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
@@ -167,7 +165,7 @@ namespace UnityEngine
         public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
 
         // Nearest solid collider on the mask; a ray starting inside one hits it at distance 0.
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = ~4)
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             float len = (float)Math.Sqrt(direction.x * direction.x + direction.y * direction.y);
             float dx = len > 0f ? direction.x / len : 0f, dy = len > 0f ? direction.y / len : 0f;
@@ -209,7 +207,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             Array.Clear(Physics2D.ignored, 0, Physics2D.ignored.Length);
-            Physics2D.gravity = new Vector2(0f, -9.81f);
             contacts.Clear();
         }
 

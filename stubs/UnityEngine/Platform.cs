@@ -9,13 +9,10 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
-        Return = 13, Escape = 27, Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
+        Space = 32, F5 = 286, F6
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended, Canceled }
 
     public struct Touch
     {
@@ -26,37 +23,22 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         static readonly List<KeyCode> keysNext = new List<KeyCode>(), keysNow = new List<KeyCode>();
         static readonly List<Touch> touchesNext = new List<Touch>();
         static Touch[] touchesNow = new Touch[0];
 
-        public static float GetAxisRaw(string axisName)
-        {
-            float v;
-            return axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
+        // No keyboard or joystick axes: the host moves the player through the on-screen buttons.
+        public static float GetAxisRaw(string axisName) { return 0f; }
 
         public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key); }
 
-        // The axes stand for held keys, so a non-zero axis counts as a key held.
-        public static bool anyKey
-        {
-            get
-            {
-                if (keysNow.Count > 0) return true;
-                foreach (float v in axes.Values) if (v != 0f) return true;
-                return false;
-            }
-        }
+        public static bool anyKey { get { return keysNow.Count > 0; } }
 
         public static bool anyKeyDown { get { return keysNow.Count > 0; } }
 
         public static Touch[] touches { get { return (Touch[])touchesNow.Clone(); } }
 
         // Host-facing (not in the engine): input for the next frame(s).
-        public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
-
         public static void PressKey(KeyCode key) { keysNext.Add(key); }
 
         public static void AddTouch(Vector2 position, TouchPhase phase)
@@ -83,7 +65,6 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            axes.Clear();
             keysNext.Clear();
             touchesNext.Clear();
             EndFrame();
@@ -139,7 +120,7 @@ namespace UnityEngine
 
         public static int GetQualityLevel() { return level; }
 
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { level = index; }
+        public static void SetQualityLevel(int index) { level = index; }
     }
 
     public static class PlayerPrefs
@@ -169,10 +150,10 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Ints.ContainsKey(key); }
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
             int v;
-            return Ints.TryGetValue(key, out v) ? v : defaultValue;
+            return Ints.TryGetValue(key, out v) ? v : 0;
         }
 
         public static void SetInt(string key, int value) { Ints[key] = value; }

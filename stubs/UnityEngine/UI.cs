@@ -26,8 +26,8 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 offsetMin { get; set; }
-        public Vector2 offsetMax { get; set; }
+        public Vector2 offsetMin { get; }
+        public Vector2 offsetMax { get; }
     }
 
     public static class RectTransformUtility
@@ -142,15 +142,7 @@ namespace UnityEngine.EventSystems
         void OnDisable() { if (current == this) current = null; }
     }
 
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
-
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-    }
+    public class PointerEventData { }
 
     public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerEnterHandler { void OnPointerEnter(PointerEventData eventData); }

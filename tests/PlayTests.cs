@@ -124,7 +124,7 @@ public class PlayTests
         w.Do("wait 1");
         Assert.True(Playing(SnowEffects._Snow, "snowLand") && Sound(3).isPlaying);
 
-        World.Teleport(-8.5f);
+        World.Teleport(-13f);
         w.Do("wait 0.1");
         Assert.False(Sound(0).mute);
         World.Teleport(0f);

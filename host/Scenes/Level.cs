@@ -9,7 +9,7 @@
 //     (Tablets overwrites both); TabletManager aLock/aAura and ArchZoneManager.archColliders are empty until Tablets sets them.
 //   DoorMasterControl: BigDoor, whiteInside, bigDoorEndPos, tablets[6], centralTablets[3], completeLights, fader, faderText are the
 //     door at x 270 (Tablets and Statues set them up); Statues, lifts, endDustParticals, AllInstruments are empty until Statues.
-//   Layout: floor top y 0 over x -80..320; player starts at x 0; ground triggers dust -8.5, InternalLand -5, LandEffect 0, snow 5;
+//   Layout: floor top y 0 over x -80..320, walled at both ends; player starts at x 0; ground triggers dust -13, InternalLand -7.5, LandEffect 0, snow 5;
 //   intro door x 8.5. MapControl's six arches and glyphs are built; the map's clicks (Arch N, Close Map) are left to Tablets.
 using UnityEngine;
 using UnityEngine.Audio;
@@ -79,6 +79,7 @@ public static partial class Scenes
         partManager.Splash = Ps("Splash", partManager.transform);
 
         Build.Go("Ground", new Vector3(120f, -1f, 0f), null, "Ground").AddComponent<BoxCollider2D>().size = new Vector2(400f, 2f);
+        foreach (float x in new[] { -81f, 321f }) Build.Go("Level End", new Vector3(x, 49f, 0f), null, "Ground").AddComponent<BoxCollider2D>().size = new Vector2(2f, 100f);
         GameObject land = Trigger("LandEffect", 0f, 6f);
         landEffect = Build.Add<LandEffect>(land, "Land", Ps("LandDust", land.transform));
 
@@ -192,10 +193,10 @@ public static partial class Scenes
 
         shuffle = Build.Add<Shuffle>(Build.Go("Shuffle"));
 
-        // Ground triggers, each at its own x: dust (-8.5), internal land (-5), land (0, above), snow (5).
-        GameObject dust = Trigger("DustTrigger", -8.5f, 3f);
+        // Ground triggers, each at its own x: dust (-13), internal land (-7.5), land (0, above), snow (5).
+        GameObject dust = Trigger("DustTrigger", -13f, 3f);
         Build.Add<DustTrigger>(dust, "Land", Ps("Dust", dust.transform));
-        Build.Add<InternalLand>(Trigger("InternalLand", -5f, 3f));
+        Build.Add<InternalLand>(Trigger("InternalLand", -7.5f, 3f));
         GameObject snow = Trigger("Snow", 5f, 3f);
         snowEffects = Build.Add<SnowEffects>(snow, "snowJump", Ps("SnowJump", snow.transform), "snowLand", Ps("SnowLand", snow.transform),
             "Land", Ps("SnowLandDust", snow.transform), "snowcols", snow.GetComponent<Collider2D>());

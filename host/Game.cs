@@ -34,9 +34,9 @@ public class Game
     /// the values the types had when first loaded.
     static void FreshStatics()
     {
-        bool first = statics == null;
-        if (first) statics = new Dictionary<FieldInfo, object>();
-        if (first)
+        if (statics == null)
+        {
+            statics = new Dictionary<FieldInfo, object>();
             foreach (Type t in typeof(PlayerInfo).Assembly.GetTypes())
             {
                 if (t.ContainsGenericParameters) continue;
@@ -44,6 +44,7 @@ public class Game
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) statics[f] = f.GetValue(null);
             }
+        }
         foreach (KeyValuePair<FieldInfo, object> p in statics)
             p.Key.SetValue(null, p.Value is Array a ? a.Clone() : p.Value);
     }
@@ -110,7 +111,7 @@ public class Game
             case "wait":
                 float s;
                 if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) return "wait SECONDS";
-                for (int i = 0, n = (int)Math.Ceiling(s * 60f - 1e-4); i < n && !Check0(); i++) Engine.Step();
+                for (int i = 0, n = (int)Math.Ceiling(s * 60f - 1e-4); i < n && !Application.QuitRequested; i++) Engine.Step();
                 return Check() ?? Status();
             case "state": return Status();
             case "quit": Over = true; return null;
@@ -126,7 +127,6 @@ public class Game
         return true;
     }
 
-    bool Check0() { return Application.QuitRequested; }
     string Check() { if (Application.QuitRequested) { Over = true; return "quit"; } return null; }
 
     public string Status()

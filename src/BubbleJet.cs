@@ -21,7 +21,7 @@ public class BubbleJet : SoundMultiChoice {
     /// <summary>
     /// Jets switch on the shared static events from BubbleJetEvent, so all jets run in step.
     /// </summary>
-    void Start()
+    void OnEnable()
     {
         BubbleJetEvent.OnTurnOnJets += Bubbles;
         BubbleJetEvent.OnTurnOffJets += NoBubbles;

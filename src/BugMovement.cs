@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Walks a bug around BugPositions in a loop, split into 5 to 14 short random hops per segment.
+/// Walks a bug around BugPositions in a loop, split into 4 to 13 short random hops per segment.
 /// </summary>
 public class BugMovement : MonoBehaviour {
 
@@ -79,16 +79,15 @@ public class BugMovement : MonoBehaviour {
     }//GetNextTransforms
 
     void GenerateTempPos() {
-        // Range upper bound is exclusive, so 5 to 14 hops; the last hop point is one step short of
-        // nextPos.
+        // Range upper bound is exclusive, so 5 to 14 hop points; the last one is nextPos.
         randomJumps = Random.Range(5, 15);
 
         tempPos = new Vector2[randomJumps];
 
         float tempDistance = Vector2.Distance(lastPos, nextPos);
 
-        // With 5 hops the points are at 0, 0.2, 0.4, 0.6 and 0.8 of the segment.
-        float amount = 1f / randomJumps;
+        // With 5 points they are at 0, 0.25, 0.5, 0.75 and 1 of the segment.
+        float amount = 1f / (randomJumps - 1);
         for (int i = 0; i < randomJumps; i++) {
             tempPos[i] = Vector2.Lerp(lastPos, nextPos, (amount * i));
         }
@@ -147,9 +146,9 @@ public class BugMovement : MonoBehaviour {
             yield return wfu;
         }
 
-        // Moves on to the next hop but does not restart this coroutine, so each start covers one
-        // hop.
+        // Moves on to the next hop and walks it, so one start keeps the bug going round the path.
         GetNextTempTransforms();
+        StartCoroutine(BugMover());
     }//BugMover
 
 }

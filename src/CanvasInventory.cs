@@ -179,9 +179,9 @@ public class CanvasInventory : SoundBase {
         while (t > 0) {
             float amount = 0;
             if(FadeIn)
-                amount = 1 - (1.0f / tmax * t) ;
+                amount = 1 - (2.0f / tmax * t) ;
             else if (!FadeIn)
-                amount = 1 / tmax * t;
+                amount = 2 / tmax * t;
 
             if (FadeIn)
             {
@@ -199,9 +199,9 @@ public class CanvasInventory : SoundBase {
         while (t > 0) {
             float amount = 0;
             if(FadeIn)
-                amount = 1 - (1.0f / tmax * t ) ;
+                amount = 1 - (2.0f / tmax * t ) ;
             else if (!FadeIn)
-                amount = 1 / tmax * t;
+                amount = 2 / tmax * t;
 
             if(!FadeIn)
                 BulkPieces(amount);

@@ -336,6 +336,8 @@ public class DoorMasterControl : SoundMultiChoice {
             sr.color = Color.Lerp(alphaWhite, Color.white, amount);
             yield return wfu;
         }
+        // The completion lights only fade in; they fill no slot and save nothing.
+        if (sr == completeLights) yield break;
         t = 1; tmax = t;
 
         while (t > 0 && buddaPos == 2)

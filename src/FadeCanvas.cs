@@ -166,7 +166,8 @@ public class FadeCanvas : MonoBehaviour {
 	}
 
 	public void FadeIn(){
-		newSceneActive = true;
+		// Only a door scene is made active once it is in.
+		newSceneActive = sceneName != string.Empty;
 		FadeState = FadeTypes.OUT;
 		camJig = false;
 

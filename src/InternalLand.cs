@@ -77,6 +77,8 @@ public class InternalLand : MonoBehaviour
             }
 
             rbPhysics._rb.LandWalk(true);
+            // Walking starts again on the next entry, whatever the speed on leaving.
+            moving = false;
         }
     }
 

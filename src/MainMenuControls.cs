@@ -219,6 +219,7 @@ public class MainMenuControls : MonoBehaviour
         {
             case selectedItems.Start:
                 {
+                    BtnNewGame();
                     break;
                 }
             case selectedItems.Continue:

@@ -44,7 +44,7 @@ public class MapControl : MonoBehaviour
     //activate the arch which the player is looking at
     public void TryTeleport(int btnArch)
     {
-        if (OpenArchPos != btnArch && CanvasInventory._CVI.IsTeleportAllowed(btnArch))
+        if (currentState == States.UseMapControls && OpenArchPos != btnArch && CanvasInventory._CVI.IsTeleportAllowed(btnArch))
         {
             ArchPos = btnArch;
             PlayerInputs._PI.SetControl(false);
@@ -54,7 +54,8 @@ public class MapControl : MonoBehaviour
 
     public void TryCloseMap()
     {
-        CloseMap(false);
+        if (currentState == States.UseMapControls)
+            CloseMap(false);
     }
 
     void Awake()
@@ -172,7 +173,7 @@ public class MapControl : MonoBehaviour
             g.CrossFadeAlpha(0, 1, false);
         }
 
-        Glyphs[ArchPos].CrossFadeAlpha(0, 1, false);
+        Glyphs[OpenArchPos].CrossFadeAlpha(0, 1, false);
     }
 
     void TurnOffAllExceptGlyph(int i)

@@ -115,9 +115,14 @@ public class PlayerInfo : SoundBase
 
     private void OnDisable()
     {
-        // Stopping coroutines also ends a running Delay early, which can leave delayed true and
-        // the rigidbody kinematic.
+        // Stopping coroutines also ends a running Delay early, so its lock and the kinematic body
+        // are released here.
         StopAllCoroutines();
+        if (delayed)
+        {
+            delayed = false;
+            rbPhysics._rb.SetKinematic(false);
+        }
     }
 
     public void StartDelay(float t)

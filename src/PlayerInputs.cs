@@ -302,10 +302,15 @@ public class PlayerInputs : MonoBehaviour
     {
         //Logic gets called before any other script does. If no instance of PlayerInput exists yet,
         //this one becomes it and will remain for the life of the game using DontDestroyOnLoad();
+        //a copy that a later scene brings is destroyed.
         if (_PI == null)
         {
             _PI = this;
             DontDestroyOnLoad(this.gameObject);
+        }
+        else
+        {
+            Destroy(this.gameObject);
         }
     }
 

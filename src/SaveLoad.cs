@@ -253,7 +253,7 @@ public class SaveLoad : MonoBehaviour
 
         if (File.Exists(Application.persistentDataPath + fileName)) //When we got data
         {
-            // dataLoaded is set before reading, so it stays true even if deserialization throws.
+            // dataLoaded is set before reading and cleared again if the file can't be read.
             dataLoaded = true;
             //Same process as loading 
             BinaryFormatter bf = new BinaryFormatter();
@@ -263,7 +263,19 @@ public class SaveLoad : MonoBehaviour
 
             FileStream loadStream = File.Open(Application.persistentDataPath + fileName, FileMode.Open);
 
-            MandagonData mData = (MandagonData)bf.Deserialize(loadStream);  //de-deserialize (destroy every GB) it and stick it in the structure
+            MandagonData mData;
+            try
+            {
+                mData = (MandagonData)bf.Deserialize(loadStream);  //de-deserialize (destroy every GB) it and stick it in the structure
+            }
+            catch
+            {
+                // A broken or foreign file loads nothing: the stream is closed and the scene keeps
+                // its own start.
+                loadStream.Close();
+                dataLoaded = false;
+                return;
+            }
             
             //Vaclifts:
             vacLifts = mData.vacLifts;

@@ -184,6 +184,8 @@ public class SoundBase : MonoBehaviour {
             t -= waitInterval;
             yield return wfsr;
         }
+        // The loop's last step falls short of the end, so the target is set once it is over.
+        amg.audioMixer.SetFloat(param, value);
     }
 
     /// <summary>
@@ -199,6 +201,7 @@ public class SoundBase : MonoBehaviour {
             t -= Time.deltaTime;
             yield return wfu;
         }
+        amg.audioMixer.SetFloat(param, value);
     }
 
 }

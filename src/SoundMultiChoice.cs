@@ -10,9 +10,8 @@ public class SoundMultiChoice : SoundBase {
 
     protected void PlayRandomClip(int AudioSourceNo)
     {
-        // The int Range excludes its maximum and Length - 1 is subtracted too, so the last clip is
-        // never chosen here.
-        SetAudioClip(variationClips[Random.Range(0, variationClips.Length - 1)], AudioSourceNo);
+        // The int Range excludes its maximum, so Length lets every clip be chosen.
+        SetAudioClip(variationClips[Random.Range(0, variationClips.Length)], AudioSourceNo);
         Play(AudioSourceNo);
     }
 

@@ -22,7 +22,8 @@ public class SpriteAnimation {
 	bool reverseFlow;
 
 	/// <summary>
-	/// -1 means no pause frame, since currentFrame never goes below zero.
+	/// -1 means no pause frame going forwards, since currentFrame never goes below zero there;
+	/// going backwards -1 is the step past frame zero.
 	/// </summary>
 	int pauseFrameNo = -1;
 
@@ -67,13 +68,15 @@ public class SpriteAnimation {
 	{
 		reverseFlow = true;
 		currentFrame = frames.Length -1 ;
+		// As in StopOnFrame, the pause is one step past the last frame shown; without a stop it is
+		// a frame the backward flow never reaches.
 		if(stopAtFrameZero)
 		{
-			pauseFrameNo = 0;
+			pauseFrameNo = -1;
 		}
 		else if (!stopAtFrameZero)
 		{
-			pauseFrameNo = -1;
+			pauseFrameNo = frames.Length;
 		}
 	}
 
@@ -132,7 +135,7 @@ public class SpriteAnimation {
 
 					currentFrame++;
 				} 
-				else if (reverseFlow == true && currentFrame > 0)
+				else if (reverseFlow == true)
 				{
 					currentFrame--;
 				}
@@ -146,7 +149,7 @@ public class SpriteAnimation {
 
 				if (currentFrame == totalFrames && reverseFlow == false) {
 					currentFrame = 0;
-				} else if(currentFrame == 0 && reverseFlow == true) {
+				} else if(currentFrame == -1) {
 					currentFrame = frames.Length -1;
 				}
 

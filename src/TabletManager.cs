@@ -156,8 +156,7 @@ public class TabletManager : SoundBase
         }
 
         Play(0);
-        // Six placed powers all statues. Fewer than five replays each placed arch's sound. Exactly
-        // five runs neither branch.
+        // Six placed powers all statues. Fewer than six replays each placed arch's sound.
         if (tabCounter == 6)
         {
             foreach (BuddaStatues buds in DoorMasterControl._DMC.Statues)
@@ -165,7 +164,7 @@ public class TabletManager : SoundBase
                 buds.PowerUpStatue();
             }
         }
-        else if (tabCounter <5)
+        else if (tabCounter <6)
         {
             for (int i = 0; i <tabletsInPlace.Length; i++)
             {

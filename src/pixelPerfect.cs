@@ -11,18 +11,19 @@ public class pixelPerfect : MonoBehaviour
         float aspectratio = GAME_WIDTH / GAME_HEIGHT;
         float currentaspectratio = (float)Screen.width / (float)Screen.height;
 
-        // Reference view is 480x270. Wider screens get 270/PIXELS_TO_UNITS, so 30 gives 9.
+        // Reference view is 480x270; the size is half the height. Wider screens get
+        // 135/PIXELS_TO_UNITS, so 30 gives 4.5.
         if (currentaspectratio >= aspectratio)
         {
-            Camera.main.orthographicSize = (GAME_HEIGHT / 1) / PIXELS_TO_UNITS;
+            Camera.main.orthographicSize = (GAME_HEIGHT / 2) / PIXELS_TO_UNITS;
         }
         else
         {
             //Adjust Camera to see column
             float differenceInSize = aspectratio / currentaspectratio;
             // Narrower screens scale up to keep the full width. For example, 4:3 gives a factor of
-            // 1.333, so 9 becomes 12.
-            Camera.main.orthographicSize = (GAME_HEIGHT / 1) / PIXELS_TO_UNITS * differenceInSize;
+            // 1.333, so 4.5 becomes 6.
+            Camera.main.orthographicSize = (GAME_HEIGHT / 2) / PIXELS_TO_UNITS * differenceInSize;
         }
 
 

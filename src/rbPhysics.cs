@@ -197,8 +197,9 @@ public class rbPhysics : SoundMultiChoice
     {
         Play(10);
         ftz = c.GetComponent<FlyTotemZone>();
-        // Flight moves by transform, so the body is made kinematic to keep gravity and forces from
-        // fighting it.
+        // Flight moves by transform, so the body is stopped and made kinematic to keep its entry
+        // speed, gravity and forces from fighting it.
+        rb.velocity = Vector3.zero;
         rb.isKinematic = true;
         lastMag = 0;
         currentEnviroStatus = playerEnviromentalStatus.FlyTotem;
@@ -478,9 +479,8 @@ public class rbPhysics : SoundMultiChoice
     {
         //We restore the player to the previous condition, sometimes it's none, sometimes it's in lift, etc
         currentEnviroStatus = prevEnviroStatus;
-        // This always turns kinematic off, even when the restored state is a lift or flight mode
-        // that set it on.
-        rb.isKinematic = false;
+        // Only walking and swimming are dynamic; a restored lift or flight mode stays kinematic.
+        rb.isKinematic = currentEnviroStatus != playerEnviromentalStatus.None && currentEnviroStatus != playerEnviromentalStatus.InWater;
     }
 
     /// <summary>
@@ -491,9 +491,8 @@ public class rbPhysics : SoundMultiChoice
         //Slow the velocity down to prevent overshooting on the player reaching the edge
 
         Vector3 zCheck = transform.position;    //get the player position, some scripts don't fix the z level (shame on you) so we set it as such
-        // Distance is measured at z -1.5 against flyCentre's z, so a z difference between them
-        // adds to the distance and shrinks the usable radius.
-        zCheck.z = -1.5f;
+        // Distance is measured at flyCentre's z, so only x and y count toward the radius.
+        zCheck.z = flyCentre.z;
         distanceFromCentre = Vector3.Distance(zCheck, flyCentre);   //Get the diustance from the centre
 
 
@@ -516,9 +515,9 @@ public class rbPhysics : SoundMultiChoice
             //if we do end up outside the flight zone, auto steer back into it.
             if (Mathf.Abs(pi.GetLHorizontal()) > 0.2f || Mathf.Abs(pi.GetLVertical()) > 0.2f) //will only auto-fix this if we are still holdign down buttons
             {
-                // Pulling back uses the unfixed transform.position, and the step scales with
-                // distance. At 3 units out, each step moves 0.003.
-                Vector3 AntiMove = flyCentre - transform.position;  //Reverse direction
+                // Pulling back is in x and y only, and the step scales with distance. At 3 units
+                // out, each step moves 0.003.
+                Vector3 AntiMove = flyCentre - zCheck;  //Reverse direction
                 transform.Translate(AntiMove * 0.001f);
             }
 

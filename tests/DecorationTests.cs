@@ -52,16 +52,24 @@ public class DecorationTests
     }
 
     [Fact]
-    public void J23_TheBugHopsAlongItsPathOnePressAtATime()
+    public void J23_OnePressWalksTheBugRoundItsWholePath()
     {
         var w = World.InMainLevel();
         Transform bug = Build.Get<Transform>(Scenes.bugMovement, "bug");
-        Vector2[] hops = Build.Get<Vector2[]>(Scenes.bugMovement, "tempPos");
-        for (int i = 1; i <= 2; i++)
+        Transform[] corners = Build.Get<Transform[]>(Scenes.bugMovement, "BugPositions");
+        var visited = new bool[corners.Length];
+        float step = 0f;
+        Vector2 last = bug.position;
+        w.Do("gui l2");
+        for (int i = 0; i < 60 * 9; i++) // once round the 6.8-unit path at one unit a second
         {
-            w.Do("gui l2", "wait 1");
-            Assert.True(Vector2.Distance(hops[i], bug.position) < 0.03f);
+            Engine.Step();
+            step = Math.Max(step, Vector2.Distance(last, bug.position));
+            last = bug.position;
+            for (int k = 0; k < corners.Length; k++) visited[k] |= Vector2.Distance(corners[k].position, bug.position) < 0.05f;
         }
+        Assert.All(visited, Assert.True);
+        Assert.True(step < 0.08f); // each hop ends where the next starts: no jump at a segment's end
         Assert.True(bug.GetComponent<Animator>().GetBool(Hash("Moving")));
     }
 
@@ -111,7 +119,7 @@ public class DecorationTests
     public void J24_MirrorCameraBoundsTilesImportLogAndSpriteFrames()
     {
         var w = World.InMainLevel();
-        Assert.Equal(9f, Camera.main.orthographicSize); // 270 px at 30 px a unit on a 16:9 screen
+        Assert.Equal(4.5f, Camera.main.orthographicSize); // half of 270 px at 30 px a unit on a 16:9 screen
         Assert.Equal(0.4f, Find<MeshRenderer>("Mist Tile").material.GetColor("_Color").a);
         Transform lantern = Go("Lantern").transform;
         lantern.position = new Vector3(-100f, 50f, 3f);
@@ -155,9 +163,11 @@ public class DecorationTests
         Assert.True(ani.isAnimationStopped());
         ani.reverseAnimation(true);
         ani.ContinueAnimation();
-        var back = run(60);
-        Assert.Equal(3, back[1]);
-        Assert.True(back[back.Count - 1] < 3 && ani.isAnimationStopped());
+        Assert.Equal(new[] { 2, 3, 2, 1, 0 }, run(60)); // frame zero shown, then it stops
+        Assert.True(ani.isAnimationStopped());
+        ani.reverseAnimation(false);
+        ani.ContinueAnimation();
+        Assert.Equal(new[] { 0, 3, 2, 1, 0, 3 }, run(60).GetRange(0, 6)); // round again after frame zero
     }
 
     [Fact]
@@ -193,5 +203,7 @@ public class DecorationTests
         w.Do("key F5", "wait 0.1");
         Assert.Equal("MainMenu", World.Value(w.State, "scene"));
         Assert.False(Physics2D.GetIgnoreLayerCollision(LayerMask.NameToLayer("Player"), LayerMask.NameToLayer("Ground")));
+        w.Do("click New Game", "wait 4.5"); // the input object kept from MainLevel, and the intro's own
+        Assert.Single(Object.FindObjectsOfType<PlayerInputs>());
     }
 }

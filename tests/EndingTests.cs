@@ -56,6 +56,8 @@ public class EndingTests
         Go(284f, 0f);
         w.Do("wait 0.1", "enter", "wait 10", "hold left", "wait 0.4", "release left", "wait 0.5", "enter", "wait 5");
         Assert.True(DoorMasterControl._DMC.IsBigDoorReady());
+        w.Do("wait 3"); // the completion lights fade in: no fourth slot
+        Assert.Equal(3, Build.Get<int>(DoorMasterControl._DMC, "buddaPos"));
         NoExceptions();
 
         // A continued game restores the statues, the lifts and the ready door.

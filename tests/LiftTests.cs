@@ -81,6 +81,13 @@ public class LiftTests
         w.Do("release up", "release right", "jump", "wait 1.5");
         Assert.Equal(rbPhysics.playerEnviromentalStatus.None, Env);
         Assert.Equal(0f, Pos.y, 2);
+
+        World.Teleport(173f); // walked in at full speed, then no direction held
+        w.Do("hold right", "wait 0.5", "enter", "release right", "wait 0.1");
+        Assert.Equal(rbPhysics.playerEnviromentalStatus.FlyTotem, Env);
+        Vector3 held = Pos;
+        w.Do("wait 1");
+        Assert.Equal(held, Pos);
     }
 
     [Fact]

@@ -14,6 +14,11 @@ public class MainMenuTests
         Assert.Equal("MainMenu", World.Value(w.State, "scene"));
         w.Do("wait 1.2");
         Assert.Equal("introLevel", World.Value(w.State, "scene"));
+
+        w = new World();
+        MainMenuControls._PM.SelectClick(); // confirming the Start entry, as its item's click does
+        w.Do("wait 2.2");
+        Assert.Equal("introLevel", World.Value(w.State, "scene"));
     }
 
     [Fact]
@@ -54,6 +59,16 @@ public class MainMenuTests
         File.WriteAllText(w.SaveFile, "broken");
         w = new World(w.Data);
         Assert.Equal("no button 'Continue' here", w.Do("click Continue"));
+
+        SaveLoad.SaveToDisk();
+        w = new World(w.Data);
+        File.WriteAllText(w.SaveFile, "broken"); // broken after the menu accepted it
+        w.Do("click Continue", "wait 3");
+        Assert.Equal("MainLevel", World.Value(w.State, "scene"));
+        Assert.False(SaveLoad.dataLoaded); // nothing was loaded, and the file is free for the next save
+        SaveLoad.SaveToDisk();
+        Assert.True(SaveLoad.CheckLoadFile());
+        Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception"));
     }
 
     [Fact]

@@ -124,6 +124,12 @@ public class PlayTests
         w.Do("wait 1");
         Assert.True(Playing(SnowEffects._Snow, "snowLand") && Sound(3).isPlaying);
 
+        World.Teleport(-7.5f); // out of the internal land trigger walking, and back in walking
+        w.Do("hold right", "wait 0.7", "release right");
+        Assert.True(Sound(0).mute);
+        w.Do("hold left", "wait 0.5", "release left");
+        Assert.False(Sound(0).mute);
+
         World.Teleport(-13f);
         w.Do("wait 0.1");
         Assert.False(Sound(0).mute);

@@ -78,6 +78,8 @@ public class TabletTests
     public void J11_MapTeleportsOnlyToADiscoveredArch()
     {
         var w = Start();
+        World.Teleport(60f);
+        w.Do("wait 0.3");
         World.Teleport(30f);
         w.Do("wait 0.3");
         World.Teleport(45f);
@@ -92,7 +94,7 @@ public class TabletTests
         Assert.StartsWith("45.00,", World.Value(w.Do("wait 2"), "player"));
         Assert.True(grey.activeSelf);
 
-        w.Do("click Arch 1", "wait 6");
+        w.Do("click Arch 1", "click Arch 3", "wait 6"); // a second choice while the map closes is not taken
         Assert.StartsWith("30.00,", World.Value(w.State, "player"));
         Assert.Equal(30f, Camera.main.transform.position.x, 1);
         Assert.False(grey.activeSelf);

@@ -236,7 +236,7 @@ public class DeityController : OnTriggerSoundbase {
 	protected override void Activateable(){
 		base.Activateable ();
 		// zone is disabled on use, so the ending can be started only once.
-		if (zone.enabled && (int)PlayerInfo._PI.GetState() ==0) {
+		if (zone.enabled && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 
 			CanvasInventory._CVI.SetInvetoryCanBeOpened (false);
 

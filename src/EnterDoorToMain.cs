@@ -37,7 +37,7 @@ public class EnterDoorToMain : OnTriggerSoundbase {
 
             FadeCanvas._FC.FadeOutIntro();
 
-            Play(01);
+            Play(1);
         }
     }//Activateable
 }

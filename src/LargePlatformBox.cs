@@ -29,7 +29,7 @@ public class LargePlatformBox : OnTriggerSoundbase {
 
 	protected override void Activateable(){
 		base.Activateable ();
-		if (lpc.IsLiftActive() && (int)PlayerInfo._PI.GetState() ==0) {
+		if (lpc.IsLiftActive() && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 
 
 			// Disabled so the lift cannot be started again during the ride.

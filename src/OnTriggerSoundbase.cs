@@ -7,7 +7,7 @@ using UnityEngine;
 public class OnTriggerSoundbase: SoundBase{
 
 	protected void OnTriggerEnter2D(Collider2D collision){
-		if (collision.gameObject.layer == Extensions.playerLayer && (int)PlayerInfo._PI.GetState() == 0) {
+		if (collision.gameObject.layer == Extensions.playerLayer && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 			// All other interact handlers are cleared first so only the latest zone entered
 			// answers the button.
 			PlayerInputs._PI.UnSubscribeAll (PlayerInputs.ButtonTypes.OnCommandInteract);
@@ -32,7 +32,7 @@ public class OnTriggerSoundbase: SoundBase{
 			PlayerInputs.OnCommandInteract -= Activateable;
 		}
 
-		if (collision.gameObject.layer == Extensions.playerLayer && (int)PlayerInfo._PI.GetState() == 0) {
+		if (collision.gameObject.layer == Extensions.playerLayer && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 			OnTriggerExit2DExtra (collision);
 		}
 	}

@@ -103,8 +103,8 @@ public class PlayerInfo : SoundBase
             transform.position = SaveLoad.playerPosition;
         }
         StartCoroutine(FrameSwitcher());
-        // -1 keeps the screen from sleeping during play.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen from sleeping during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     private void Awake()

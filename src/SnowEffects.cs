@@ -41,8 +41,8 @@ public class SnowEffects : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D c){
-		// State 0 is required here, so snow is not marked while the player is in any other state.
-		if (c.tag == "Player" && (int)PlayerInfo._PI.GetState() == 0 ) {
+		// Normal state is required here, so snow is not marked while the player is in any other state.
+		if (c.tag == "Player" && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal ) {
 			onSnow = true;
 
 
@@ -57,7 +57,7 @@ public class SnowEffects : MonoBehaviour {
 	}
 
 	void OnTriggerExit2D(Collider2D c){
-		if (c.tag == "Player" && (int)PlayerInfo._PI.GetState() == 0) {
+		if (c.tag == "Player" && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 			onSnow = false;
 		}
 		if(c.gameObject.tag == "Player"){
@@ -70,7 +70,7 @@ public class SnowEffects : MonoBehaviour {
 	}
 	void OnTriggerStay2D(Collider2D c){
 
-			if (c.tag == "Player"  && (int)PlayerInfo._PI.GetState() == 0) {
+			if (c.tag == "Player"  && PlayerInfo._PI.GetState() == PlayerInfo.playerStates.Normal) {
 
 				onSnow = true;
 

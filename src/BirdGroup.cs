@@ -156,7 +156,7 @@ public class BirdGroup : MonoBehaviour {
     private void Start() {
         birdsInOrder = new BirdScatter[birds.Length];
         usecheck = new bool[birds.Length];
-        birdsIndex = new BirdScatter[birds.Length]; ;
+        birdsIndex = new BirdScatter[birds.Length];
 
         //Adds Colliders on start as opposed to scene size
         for (int i = 0; i < birds.Length; i++) {

@@ -20,7 +20,7 @@ public class GroundCheck : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if ((bool)Physics2D.Raycast(L.position, downLine, 0.025f, ground) || (bool)Physics2D.Raycast(R.position, downLine, 0.025f, ground) || (bool)Physics2D.Raycast(Centre.position, downLine, 0.025f, ground))
+        if (Physics2D.Raycast(L.position, downLine, 0.025f, ground) || Physics2D.Raycast(R.position, downLine, 0.025f, ground) || Physics2D.Raycast(Centre.position, downLine, 0.025f, ground))
         {
             grounded = true;
         }

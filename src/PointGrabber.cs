@@ -16,8 +16,8 @@ public class PointGrabber : MonoBehaviour {
         reckt = r;
         active = true;
         // SaveRekt must run again after the rect moves; the corners are stored only here.
-        recktTopRight = (Vector2)reckt.offsetMax;
-        recktBottomLeft = (Vector2)reckt.offsetMin;
+        recktTopRight = reckt.offsetMax;
+        recktBottomLeft = reckt.offsetMin;
     }
 
     public void SetDisable() {

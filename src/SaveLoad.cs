@@ -358,8 +358,6 @@ public class SaveLoad : MonoBehaviour
     public static LiftController.liftStates LoadLiftState(int liftNo)   //load the last lift state
     {
         // Slots that were never saved hold DEFAULT and map to the DEFAULT lift state.
-        LiftController.liftStates tempIs = LiftController.liftStates.DEFAULT;
-        
         //once we deserialize we can return the proper value
         switch (lifts[liftNo])
         {
@@ -370,7 +368,7 @@ public class SaveLoad : MonoBehaviour
                 return LiftController.liftStates.idleDown;
 
             default:
-                return tempIs;
+                return LiftController.liftStates.DEFAULT;
         }
         
     }

@@ -52,10 +52,10 @@ public class FinalLevelController : SoundBase {
 		while (t > 0) {
 			// Over 10 seconds the door closes while the white-out shrinks in height from 0.931 to
 			// 0.
-			float amounmt = 1 - (1 / tmax) * t;
+			float amount = 1 - (1 / tmax) * t;
 
-			FinalDoor.transform.position = Vector3.Lerp (startPos, endPos, amounmt);
-			whiteOut.transform.localScale = Vector3.Lerp (maxTran, minTran, amounmt);
+			FinalDoor.transform.position = Vector3.Lerp (startPos, endPos, amount);
+			whiteOut.transform.localScale = Vector3.Lerp (maxTran, minTran, amount);
 
 
 

@@ -19,7 +19,7 @@ public class MapTeleport : SoundBase
     [SerializeField] private LayerMask teleportMask;
     private LayerMask defaultMask;
     [SerializeField] private Transform[] ArchDestinations;
-    private int defaultLayerSize;
+    private int defaultSortingOrder;
     private WaitForFixedUpdate wfu = new WaitForFixedUpdate();
     [SerializeField] private Image TeleportCanvasImage;
     private int setLayer = 301;
@@ -46,7 +46,7 @@ public class MapTeleport : SoundBase
         defaultMask = Camera.main.cullingMask;
         // Remembered so the player's sorting order can be restored after being raised during the
         // teleport.
-        defaultLayerSize = PlayerInfo._PI.GetComponent<SpriteRenderer>().sortingOrder;
+        defaultSortingOrder = PlayerInfo._PI.GetComponent<SpriteRenderer>().sortingOrder;
     }
 
     IEnumerator Teleport(Vector2 pos, int archNum)
@@ -109,7 +109,7 @@ public class MapTeleport : SoundBase
             yield return wfu;
         }
         TeleportCam.enabled = false;
-        PlayerInfo._PI.GetComponent<SpriteRenderer>().sortingOrder = defaultLayerSize;
+        PlayerInfo._PI.GetComponent<SpriteRenderer>().sortingOrder = defaultSortingOrder;
         Camera.main.GetComponent<Camera2DFollow>().FollowMode();
         TeleportCanvasImage.enabled = false;
         PlayerAnimationController._pac.SetTabletMode(false);

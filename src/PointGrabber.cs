@@ -31,13 +31,11 @@ public class PointGrabber : MonoBehaviour {
             return false;
         }
 
-        // The names are swapped: bl holds the screen point from the top-right offset and tr the
-        // bottom-left, and the test below uses them that way round.
-        Vector2 bl = RectTransformUtility.WorldToScreenPoint(Camera.main, recktTopRight);
-        Vector2 tr = RectTransformUtility.WorldToScreenPoint(Camera.main, recktBottomLeft);
+        Vector2 tr = RectTransformUtility.WorldToScreenPoint(Camera.main, recktTopRight);
+        Vector2 bl = RectTransformUtility.WorldToScreenPoint(Camera.main, recktBottomLeft);
 
-        if (click.x >= tr.x && click.x <= bl.x &&
-            click.y >= tr.y && click.y <= bl.y) {
+        if (click.x >= bl.x && click.x <= tr.x &&
+            click.y >= bl.y && click.y <= tr.y) {
             return true;
         }
         return false;

@@ -121,10 +121,10 @@ public class SoundBase : MonoBehaviour {
     }
 
     /// <summary>
-    /// Random.Range with ints excludes the upper bound, so Player(0, 3) picks source 0, 1 or 2
-    /// only.
+    /// Random.Range with ints excludes the upper bound, so PlayRandomSource(0, 3) picks source 0, 1
+    /// or 2 only.
     /// </summary>
-    protected void Player(int from, int to)
+    protected void PlayRandomSource(int from, int to)
     {
         int SourceChoice = Random.Range(from, to);
 

@@ -14,7 +14,7 @@ public class DecorationTests
     static T Find<T>(string name) where T : Component { return Go(name).GetComponent<T>(); }
 
     [Fact]
-    public void J22_BirdsScatterReturnAndCountIdleAndSquawkLoops()
+    public void BirdsScatterReturnAndCountIdleAndSquawkLoops()
     {
         var w = World.InMainLevel();
         BirdScatter[] birds = Build.Get<BirdScatter[]>(Scenes.birdGroup, "birds");
@@ -52,7 +52,7 @@ public class DecorationTests
     }
 
     [Fact]
-    public void J23_OnePressWalksTheBugRoundItsWholePath()
+    public void OnePressWalksTheBugRoundItsWholePath()
     {
         var w = World.InMainLevel();
         Transform bug = Build.Get<Transform>(Scenes.bugMovement, "bug");
@@ -74,7 +74,7 @@ public class DecorationTests
     }
 
     [Fact]
-    public void J24_ScrollingSpinningFlickeringAndRealTimeDecorations()
+    public void ScrollingSpinningFlickeringAndRealTimeDecorations()
     {
         var w = World.InMainLevel();
         Material sky = Find<MeshRenderer>("Clouds").material, fall = Find<MeshRenderer>("Waterfall").material;
@@ -116,7 +116,7 @@ public class DecorationTests
     }
 
     [Fact]
-    public void J24_MirrorCameraBoundsTilesImportLogAndSpriteFrames()
+    public void MirrorCameraBoundsTilesImportLogAndSpriteFrames()
     {
         var w = World.InMainLevel();
         Assert.Equal(4.5f, Camera.main.orthographicSize); // half of 270 px at 30 px a unit on a 16:9 screen
@@ -171,7 +171,7 @@ public class DecorationTests
     }
 
     [Fact]
-    public void J25_CheatsRestartToggleAndPolyPoints()
+    public void CheatsRestartToggleAndPolyPoints()
     {
         var w = World.InMainLevel();
         Transform player = PlayerInfo._PI.transform;

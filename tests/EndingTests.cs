@@ -1,4 +1,4 @@
-// J17-J20: statues and the big door, NPC speech, the final level's lifts, the ending and credits.
+// Statues and the big door, NPC speech, the final level's lifts, the ending and credits.
 // Each starts from a save written through SaveLoad's own methods (six tablets placed) and Continue;
 // the player is moved between far-apart spots by teleporting (setting the player's position).
 using UnityEngine;

@@ -12,7 +12,7 @@ public class LiftTests
     static AudioMixerSnapshot Snap(SnapShotManager.SnapShotNames s) { return Build.Get<AudioMixerSnapshot[]>(SnapShotManager._snap, "snapshots")[(int)s]; }
 
     [Fact]
-    public void J12_CableLiftRidesUpIsSavedAndComesWhenCalled()
+    public void CableLiftRidesUpIsSavedAndComesWhenCalled()
     {
         var w = World.InMainLevel();
         World.Teleport(138f);
@@ -38,7 +38,7 @@ public class LiftTests
     }
 
     [Fact]
-    public void J13_VacuumLiftPowersUpIsSavedAndCarriesThePlayer()
+    public void VacuumLiftPowersUpIsSavedAndCarriesThePlayer()
     {
         var w = World.InMainLevel();
         VacLift vac = Object.FindObjectOfType<VacLift>();
@@ -66,7 +66,7 @@ public class LiftTests
     }
 
     [Fact]
-    public void J14_TotemFlightStaysInItsZoneUntilAJump()
+    public void TotemFlightStaysInItsZoneUntilAJump()
     {
         var w = World.InMainLevel();
         World.Teleport(176f);
@@ -91,7 +91,7 @@ public class LiftTests
     }
 
     [Fact]
-    public void J15_WaterSplashesAndSlowsJetsLiftAndPush()
+    public void WaterSplashesAndSlowsJetsLiftAndPush()
     {
         var w = World.InMainLevel();
         Collider2D zone = Object.FindObjectOfType<BubbleJetZone>().GetComponent<Collider2D>();
@@ -123,7 +123,7 @@ public class LiftTests
     }
 
     [Fact]
-    public void J16_ShackDoorLoadsTheDoorSceneAndComesBack()
+    public void ShackDoorLoadsTheDoorSceneAndComesBack()
     {
         var w = World.InMainLevel();
         int player = LayerMask.NameToLayer("Player"), ground = LayerMask.NameToLayer("Ground");

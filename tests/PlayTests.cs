@@ -22,7 +22,7 @@ public class PlayTests
     static bool Playing(object owner, string field) { return Build.Get<ParticleSystem>(owner, field).isPlaying; }
 
     [Fact]
-    public void J6_WalksJumpsOnlyFromGroundAndTheCameraFollows()
+    public void WalksJumpsOnlyFromGroundAndTheCameraFollows()
     {
         var w = Intro();
         Transform cam = Camera.main.transform, far = Build.Get<Transform[]>(Object.FindObjectOfType<Parallaxing>(), "backgrounds")[0];
@@ -61,7 +61,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J7_PauseResumesAndQuitSavesFromMainLevel()
+    public void PauseResumesAndQuitSavesFromMainLevel()
     {
         var w = World.InMainLevel();
         w.Do("menu");
@@ -81,7 +81,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J7_QuitFromTheIntroDoesNotSave()
+    public void QuitFromTheIntroDoesNotSave()
     {
         var w = Intro();
         w.Do("menu", "wait 1", "click Quit", "wait 3");
@@ -90,7 +90,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J8_TheIntroDoorFadesIntoMainLevel()
+    public void TheIntroDoorFadesIntoMainLevel()
     {
         var w = Intro();
         w.Do("hold right", "wait 1.8", "release right", "wait 0.3");
@@ -105,7 +105,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J21_LandingBurstsWalkSoundAndSnow()
+    public void LandingBurstsWalkSoundAndSnow()
     {
         var w = Intro();
         Assert.Same(Build.Get<AudioMixerSnapshot[]>(SnapShotManager._snap, "snapshots")[13], AudioMixerSnapshot.current);

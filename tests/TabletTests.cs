@@ -1,4 +1,4 @@
-// Tablets, arches and the map (issue 5): arch i stands at x 30 + 15 i, tablet i lies at x 37.5 + 15 i.
+// Tablets, arches and the map: arch i stands at x 30 + 15 i, tablet i lies at x 37.5 + 15 i.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -32,7 +32,7 @@ public class TabletTests
     }
 
     [Fact]
-    public void J9_WalkingIntoATabletHidesHoldsLightsAndSavesIt()
+    public void WalkingIntoATabletHidesHoldsLightsAndSavesIt()
     {
         var w = Start();
         World.Teleport(35.5f);
@@ -51,7 +51,7 @@ public class TabletTests
     }
 
     [Fact]
-    public void J10_DiscoverAnArchThenPlaceItsTablet()
+    public void DiscoverAnArchThenPlaceItsTablet()
     {
         var w = Start();
         World.Teleport(37.5f);
@@ -75,7 +75,7 @@ public class TabletTests
     }
 
     [Fact]
-    public void J11_MapTeleportsOnlyToADiscoveredArch()
+    public void MapTeleportsOnlyToADiscoveredArch()
     {
         var w = Start();
         World.Teleport(60f);
